@@ -1,0 +1,9 @@
+namespace ElnoRex
+{
+	public delegate void TransceiveEventHandler(object sender, TransceiveEventArgs e);
+	
+
+
+
+
+}

@@ -1,0 +1,18 @@
+namespace VelleRexConfiguration.TabItems
+{
+    using System.Windows;
+
+    /// <summary>
+    /// Shows the DownloadView.
+    /// </summary>
+    public partial class DownloadView
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="DownloadView"/> class.
+        /// </summary>
+        public DownloadView()
+        {
+            this.InitializeComponent();
+        }
+    }
+}
