@@ -35,6 +35,7 @@ namespace ElnoRex
         IsVirgin = 23,                  //!< A virgin device is not able to sample flue gas.
         InvalidCharactersInIdendifier = 24,  //!< Identifier can't be processed because it contains invalid characters.
         OutOfMemory = 25,               //!< No more memory left for file system on device
-        Charging = 26                   //!< Device is currently charging
+        Charging = 26,                  //!< Device is currently charging
+        SECURITY_GO_ERR = 27            //!< The analyser refused the operation for security reasons; not a transfer error.
     }
 }
