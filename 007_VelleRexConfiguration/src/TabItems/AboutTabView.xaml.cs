@@ -1,4 +1,10 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
 using System.Windows;
+using System.Windows.Navigation;
+using Obbera;
+using Obbera.Base;
 using ObberaControlLibrary;
 
 namespace VelleRexConfiguration.TabItems
@@ -21,6 +27,18 @@ namespace VelleRexConfiguration.TabItems
             {
                 (helpContent as FrameworkElement).Width = 98.0 * 2.0 - 16.0;
             }
+
+            this.versionText.Text = string.Format(
+                CultureInfo.CurrentCulture,
+                Localize.GetText(App.GetResourceManager(), "About.Version"),
+                CurrentVersion.VELLEREXBUILD);
+            this.link.NavigateUri = new Uri(new Uri(NonTranslatableResources.Update_Site), "/");
+        }
+
+        private void Link_RequestNavigate(object sender, RequestNavigateEventArgs e)
+        {
+            Process.Start(e.Uri.AbsoluteUri);
+            e.Handled = true;
         }
     }
 }

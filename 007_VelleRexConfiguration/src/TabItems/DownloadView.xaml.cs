@@ -14,5 +14,10 @@ namespace VelleRexConfiguration.TabItems
         {
             this.InitializeComponent();
         }
+
+        private void Cancel_Click(object sender, RoutedEventArgs e)
+        {
+            (this.DataContext as ProgramUpdate)?.OnLicenseCancelClicked();
+        }
     }
 }

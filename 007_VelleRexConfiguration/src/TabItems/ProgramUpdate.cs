@@ -174,7 +174,8 @@ namespace VelleRexConfiguration.TabItems
                                     CultureInfo.CurrentCulture,
                                     this.localize["Program.Version"],
                                     localProgramVersion,
-                                    serverProgramVersion));
+                                    serverProgramVersion,
+                                    DateTime.UtcNow));
                             if (serverProgramVersion > localProgramVersion)
                             {
                                 for (int j = 0; j < webVersions.Length - 1; j++)
@@ -186,7 +187,7 @@ namespace VelleRexConfiguration.TabItems
                                         {
                                             DataContext = this
                                         };
-                                        this.downloadCommand =
+                                        this.DownloadCommand =
                                             new RelayCommand(c => this.UpdateDownload());
                                         this.view.ShowDialog();
                                     }

@@ -222,6 +222,8 @@ namespace VelleRexConfiguration.TabItems
             {
                 this.InputEnablement = true;
             }
+
+            this.CheckIfExecuteEnabled();
         }
 
         /// <summary>

@@ -36,5 +36,25 @@ namespace VelleRexConfiguration.TabItems
                 this.CommandsRadioGroup.CheckedIndex = model.SelectedCommandIndex;
             }
         }
+
+        private void CommandsRadioGroup_CheckedIndexChanged(object sender, RoutedPropertyChangedEventArgs<int> e)
+        {
+            (this.DataContext as TestTabModel)?.CommandIndex_Changed(sender, e);
+        }
+
+        private void InputFileSearch_Click(object sender, RoutedEventArgs e)
+        {
+            (this.DataContext as TestTabModel)?.InputFileSearch_Clicked(sender, e);
+        }
+
+        private void OutputFileSearch_Click(object sender, RoutedEventArgs e)
+        {
+            (this.DataContext as TestTabModel)?.OutputFileSearch_Clicked(sender, e);
+        }
+
+        private void TestExecute_Click(object sender, RoutedEventArgs e)
+        {
+            (this.DataContext as TestTabModel)?.TestExecute_Clicked(sender, e);
+        }
     }
 }

@@ -22,5 +22,10 @@ namespace VelleRexConfiguration.TabItems
                 (helpContent as FrameworkElement).Width = 180.0;
             }
         }
+
+        private void UpdateExecute_Click(object sender, RoutedEventArgs e)
+        {
+            (this.DataContext as UpdateTabModel)?.UpdateExecute_Clicked(sender, e);
+        }
     }
 }
