@@ -58,7 +58,7 @@ namespace ZenlaLix.Controls
 					object i = this.Items[ iFindIndex ];
 					string item = this.GetItemText( i );
 					string suffixText = item.Substring( searchText.Length );
-					this.Text = searchText + suffixText;
+					base.Text = searchText + suffixText;
 					this.SelectionStart = searchText.Length;
 					this.SelectionLength = suffixText.Length;
 				}

@@ -82,6 +82,7 @@ namespace ZenlaLix.Favorites
             
             // base.Add appends, so list order is insertion order and not Index order.
             base.Add(favoriteItem);
+            m_favorites.AddButton(favoriteItem);
             return favoriteItem;
 		}
 

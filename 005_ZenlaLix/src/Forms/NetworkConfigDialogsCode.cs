@@ -193,6 +193,7 @@ namespace ZenlaLix.Forms
       tmDisplay.Enabled = true;
       tmDisplay.Interval = 1000;
       tmDisplay.Tick += new System.EventHandler(OnTimerTick);
+      FormClosed += delegate { tmDisplay.Dispose(); };
       ResumeLayout();
     }
 
@@ -242,6 +243,7 @@ namespace ZenlaLix.Forms
       tmDisplay.Enabled = true;
       tmDisplay.Interval = 1000;
       tmDisplay.Tick += new System.EventHandler(OnTimerTick);
+      FormClosed += delegate { tmDisplay.Dispose(); };
       ResumeLayout();
 
     }
