@@ -1,0 +1,100 @@
+using System;
+using System.IO;
+using System.Reflection;
+using log4net;
+using log4net.Appender;
+using log4net.Config;
+using log4net.Repository.Hierarchy;
+using VelleRexCommon.ExceptionDialog;
+using Xunit;
+
+namespace VelleRexConfiguration.Tests
+{
+    // WPF does not run here: the tab models and App derive from or hold WPF types (ProgramUpdate keeps a
+    // DownloadView, so even its version check cannot be reached). What runs is tested.
+    public class LogConfigurationTests
+    {
+        [Fact]
+        public void RootsFirstAppenderIsTheRollingVelleRexLogInTheTempFolder()
+        {
+            // Windows always sets TEMP; the configuration names it.
+            if (Environment.GetEnvironmentVariable("TEMP") == null)
+            {
+                Environment.SetEnvironmentVariable("TEMP", Path.GetTempPath());
+            }
+
+            var repository = LogManager.CreateRepository(Guid.NewGuid().ToString());
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "VelleRexConfiguration.exe.config");
+            XmlConfigurator.Configure(repository, new FileInfo(config));
+
+            // App.CreateExtendedLog and ProtocolTabModel read the root's first appender as a RollingFileAppender;
+            // the protocol tab opens %TEMP%\ObberaVelleRex.txt, so the log must be written there.
+            var appender = Assert.IsType<RollingFileAppender>(((Hierarchy)repository).Root.Appenders[0]);
+            string logFile = Path.Combine(Path.GetTempPath(), "ObberaVelleRex.txt");
+            Assert.Equal(Path.GetFullPath(logFile), Path.GetFullPath(appender.File));
+
+            string line = "test line " + Guid.NewGuid();
+            LogManager.GetLogger(repository.Name, "VelleRexConfiguration.App").Error(line);
+            repository.Shutdown();
+            Assert.Contains(line, File.ReadAllText(logFile));
+        }
+    }
+
+    public class CrashDumpTests
+    {
+        [Fact]
+        public void WritesADumpOfTheProcessAndReturnsItsPath()
+        {
+            string dump;
+            try
+            {
+                throw new InvalidOperationException("startup failed");
+            }
+            catch (InvalidOperationException)
+            {
+                dump = CrashDump.DumpToFile();
+            }
+
+            try
+            {
+                Assert.True(File.Exists(dump));
+                Assert.Equal(Path.GetFullPath(Path.GetTempPath()), Path.GetFullPath(Path.GetDirectoryName(dump) + Path.DirectorySeparatorChar));
+                Assert.True(new FileInfo(dump).Length > 0);
+            }
+            finally
+            {
+                File.Delete(dump);
+            }
+        }
+    }
+
+    public class NonTranslatableResourcesTests
+    {
+        private static string Value(string name)
+        {
+            Type resources = Assembly.Load("VelleRexConfiguration").GetType("VelleRexConfiguration.NonTranslatableResources", true);
+            return (string)resources.GetProperty(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        }
+
+        [Fact]
+        public void TestTabStartsVelleRexsCommandsByTheirSymbols()
+        {
+            // The symbols VelleRex's commands answer to: Information, Send, Receive, Online.
+            Assert.Equal("I", Value("Command_Information_Symbol"));
+            Assert.Equal("S", Value("Command_Send_Symbol"));
+            Assert.Equal("R", Value("Command_Receive_Symbol"));
+            Assert.Equal("O", Value("Command_Online_Symbol"));
+        }
+
+        [Fact]
+        public void UpdatePageMarkersAreUpperCase()
+        {
+            // ProgramUpdate compares the page's fields, upper-cased, with these markers.
+            foreach (string marker in new[] { Value("Update_Version"), Value("Update_Link") })
+            {
+                Assert.False(string.IsNullOrEmpty(marker));
+                Assert.Equal(marker.ToUpperInvariant(), marker);
+            }
+        }
+    }
+}
