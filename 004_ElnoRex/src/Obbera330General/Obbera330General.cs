@@ -1,3 +1,7 @@
+using System;
+using System.Globalization;
+using System.Linq;
+
 namespace ElnoRex.Obbera330General
 {
     /// <summary>
@@ -19,6 +23,45 @@ namespace ElnoRex.Obbera330General
 
         /// <summary>The values the analyser measures now.</summary>
         public abstract ActualMeasurementValue[] GetActualMeasurement();
+
+        /// <summary>An online value of the analyser with its ZIV channel, unit and error names.</summary>
+        protected static ActualMeasurementValue ToActualMeasurementValue(string name, string unit, string value)
+        {
+            Channel channel = ProtocolXml.ToChannel(new[] { name, unit });
+            return new ActualMeasurementValue
+            {
+                Name = name, NameZIV = channel.NameZIV2013, Unit = unit, UnitZIV = channel.UnitZIV2013,
+                ValueAsString = value, Error = ProtocolXml.ErrorZIV(value)
+            };
+        }
+
+        /// <summary>The PRT XML of a stored protocol (header: type | start | end | folder | location | fuel | CO2max | O2ref).</summary>
+        protected static string WriteProtocolXml(string[] header, string[][] channels, string[][] rows)
+        {
+            return ProtocolXml.Write(header, channels, rows);
+        }
+
+        /// <summary>A protocol's entry in the list (header: type | start | end | folder | location ...) with its stored location.</summary>
+        protected static Protocol ToProtocol(string[] header, LocationDescr[] locations)
+        {
+            LocationDescr location = locations.FirstOrDefault(l => l.strFolder == header[3] && l.strLocation == header[4])
+                ?? new LocationDescr { strFolder = header[3], strLocation = header[4] };
+            return new Protocol
+            {
+                Type = int.Parse(header[0], CultureInfo.InvariantCulture),
+                EndTime = DateTime.Parse(header[2], CultureInfo.InvariantCulture),
+                Location = location
+            };
+        }
+
+        /// <summary>Position of a protocol in the list last read from the analyser.</summary>
+        protected static int IndexOfProtocol(Protocols listed, Protocol protocol)
+        {
+            int index = listed == null ? -1 : listed.IndexOf(protocol);
+            if (index < 0 && listed != null) index = listed.FindIndex(p => p.Type == protocol.Type && p.EndTime == protocol.EndTime);
+            if (index < 0) throw new DeviceException(DeviceError.InvalidValue, "Protocol not found on the analyser");
+            return index;
+        }
     }
 
     public enum Obbera330Connection : int
