@@ -8,7 +8,6 @@ using Obbera.Base;
 using Obbera.Base.Log;
 using System.Data;
 using System.Globalization;
-using Obbera.Base.Localize;
 using ZenlaLix;
 using ZenlaLix.Errors;
 

@@ -108,7 +108,7 @@ namespace DalmeRex
 
 		public bool Update(FieldList fields)
 		{
-			string[] affectedDoubleValues = {"CrossDimA", "CrossDimB", "PitotFactor", "OffsetFactor", "TempAmbAir", "HumAmbAir", "DewpAmbAir", "AbsPressure", "Altituude"};
+			string[] affectedDoubleValues = {"CrossDimA", "CrossDimB", "PitotFactor", "OffsetFactor", "TempAmbAir", "HumAmbAir", "DewpAmbAir", "AbsPressure", "Altitude"};
 			string[] affectedDateTimeValues = {"InstallDate", "LastMaintenance", "NextMaintenance", "NextTelltaleChange"};
 			m_database.ConvertLocalization(fields, affectedDoubleValues, affectedDateTimeValues);
 			string strDateTime;
@@ -394,7 +394,7 @@ namespace DalmeRex
 			}
 			fields.SetField("SystemID", Guid.NewGuid().ToString());
 
-			string[] affectedDoubleValues = {"CrossDimA", "CrossDimB", "PitotFactor", "OffsetFactor", "TempAmbAir", "HumAmbAir", "DewpAmbAir", "AbsPressure", "Altituude"};
+			string[] affectedDoubleValues = {"CrossDimA", "CrossDimB", "PitotFactor", "OffsetFactor", "TempAmbAir", "HumAmbAir", "DewpAmbAir", "AbsPressure", "Altitude"};
 			string[] affectedDateTimeValues = {"InstallDate", "LastMaintenance", "NextMaintenance", "NextTelltaleChange"};
 			m_database.ConvertLocalization(fields, affectedDoubleValues, affectedDateTimeValues);
 			string strInsert = m_database.MakeInsert("System", fields);

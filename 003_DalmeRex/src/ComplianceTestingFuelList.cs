@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+
+namespace DalmeRex
+{
+	/// <summary>
+	/// The fuels of compliance testing, one entry a line in a long setting.
+	/// </summary>
+	public class ComplianceTestingFuelList : List<string>
+	{
+		private const string ConfigKey = "ComplianceTesting.Fuels";
+
+		public ComplianceTestingFuelList(Config config)
+		{
+			AddRange(config.getValueLong(ConfigKey, string.Empty).Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries));
+		}
+
+		public void Save(Config config)
+		{
+			config.setValueLong(ConfigKey, string.Join("\n", this));
+		}
+	}
+}
