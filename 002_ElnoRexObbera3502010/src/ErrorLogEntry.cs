@@ -41,10 +41,10 @@ namespace ElnoRex.Obbera350_2010
 						    }
 						    byte bCat = (byte)(arrSets[j].logEntry.byCategory & 0x18);
 						    if (bCat == 0) { // just a warning
-							    arrErrorStates[j].ErrorLevel = DeviceErrorLevel.WARNING;
+							    arrErrorStates[j].ErrorLevel = DeviceErrorLevel.Warning;
 						    }
 						    else { // an error
-							    arrErrorStates[j].ErrorLevel = DeviceErrorLevel.ERROR;
+							    arrErrorStates[j].ErrorLevel = DeviceErrorLevel.Error;
 						    }
                             Console.WriteLine("Category: " + arrSets[j].logEntry.byCategory + " Cat spec: " + bCat);
 
@@ -58,7 +58,7 @@ namespace ElnoRex.Obbera350_2010
 
         private LOGENTRYSET[] GetNewLogEntries(byte byFilter) {
 			byte byEntries = 0;
-			int u32EntriesBufferSize = Constants350.MAX_NUM_LOG_ENTRIES*Marshal.SizeOf(typeof(LOGENTRYSET));
+			int u32EntriesBufferSize = MAX_LOG_ENTRIES*Marshal.SizeOf(typeof(LOGENTRYSET));
 			IntPtr pd = Marshal.AllocHGlobal(u32EntriesBufferSize);
             List<LOGENTRYSET> arrSets = new List<LOGENTRYSET>();
             try {

@@ -71,9 +71,15 @@ namespace ElnoRex.Obbera350_2010
 			MeasPlace.stMeasPlaceHeader = new MEASPLACEHEADER() ;
 			MeasPlace.stMeasPlaceHeader.dwMeasPlaceNr = uMeasPlace;
 			MeasPlace.stMeasPlaceHeader.dwFolderNr = uFolder;
+			MeasPlace.stMeasPlaceHeader.ecName = locPlain.strLocation;
 
 			Folder = new FOLDERINFO() ;
 			Folder.dwFolderNr = uFolder;
+			Folder.ecFolderName = locPlain.strFolder;
+			Folder.ecContactName = locPlain.strName;
+			Folder.ecStreet = locPlain.strRoad;
+			Folder.ecZIPCode = locPlain.strZIP;
+			Folder.ecCity = locPlain.strCity;
         }
 
 		/// <summary>

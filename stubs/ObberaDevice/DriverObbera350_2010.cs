@@ -38,12 +38,13 @@ namespace ElnoRex.Obbera350_2010
             lock (sessions) return sessions.Remove(id) ? OBBERA350SPI_OK : OBBERA350SPI_ERR_NOT_OPEN;
         }
 
-        /// <summary>Device type (331 = 330-2010, 320), serial and order number.</summary>
-        public static int OBBERA350SPI_GetDeviceInfo(int id, ref ushort deviceType, StringBuilder serial, StringBuilder orderNumber, uint size)
+        /// <summary>Device type (331 = 330-2010, 320), CAN id, serial and order number.</summary>
+        public static int OBBERA350SPI_GetDeviceInfo(int id, ref ushort deviceType, ref byte canId, StringBuilder serial, StringBuilder orderNumber, uint size)
         {
             SimulatedAnalyser a = Session(id);
             if (a == null) return OBBERA350SPI_ERR_NOT_OPEN;
             deviceType = (ushort)(a.Model == "320" ? 320 : 331);
+            canId = 1;
             return Put(serial, a.Serial, size) ?? Put(orderNumber, a.Order, size) ?? OBBERA350SPI_OK;
         }
 
