@@ -60,15 +60,17 @@ namespace DalmeRex.Tests
                 DbCommand alter = first.Connection.CreateCommand();
                 alter.CommandText = "ALTER TABLE SYSTEM ADD Altitude Float";
                 alter.ExecuteNonQuery();
-                alter.CommandText = "CREATE UNIQUE INDEX system_identifier ON SYSTEM (Identifier)";
+                alter.CommandText = "ALTER TABLE SYSTEM ADD SystemIDShown varchar(64)";
+                alter.ExecuteNonQuery();
+                alter.CommandText = "CREATE UNIQUE INDEX system_shown ON SYSTEM (SystemIDShown)";    // shown IDs kept unique
                 alter.ExecuteNonQuery();
 
                 FieldList fields = new FieldList();
-                fields.AddField("Identifier", "Boiler room");
+                fields.AddField("SystemID", "1");
                 fields.AddField("Altitude", "1,5");    // the user's format; SQL Server takes the invariant one
                 Assert.Equal(DatabaseError.NoError, systems.Insert(fields));
                 FieldList again = new FieldList();
-                again.AddField("Identifier", "Boiler room");
+                again.AddField("SystemID", "1");
                 Assert.Equal(DatabaseError.DuplicateKey, systems.Insert(again));
                 first.disconnect();
 

@@ -33,9 +33,9 @@ namespace DalmeRex.Tests
                 Assert.Equal(DateTime.Today.ToString("G", CultureInfo.InvariantCulture), details.GetField("InstallDate"));
                 Assert.Equal("0", details.GetField("MaintenanceInterval"));
 
-                db.Sql("CREATE UNIQUE INDEX system_identifier ON SYSTEM (Identifier)");
+                db.Sql("CREATE UNIQUE INDEX system_shown ON SYSTEM (SystemIDShown)");    // shown IDs kept unique
                 FieldList duplicate = new FieldList();
-                duplicate.AddField("Identifier", "Boiler room");
+                duplicate.AddField("SystemID", "7");
                 Assert.Equal(DatabaseError.DuplicateKey, systems.Insert(duplicate));
 
                 db.Sql("INSERT INTO TASK (TaskID, SystemID, ReplikID) VALUES (@p0, @p1, @p2)", "T1", id, "rT1");
