@@ -226,7 +226,7 @@ namespace VelleRex
 
 			if (e.Cancelled)
 			{
-                mainWindow.UpdateProgress(100, Localize.GetText(GetResourceManager(), "Progress.Cancelled"));
+                mainWindow.UpdateProgress(100, Localize.GetText(GetResourceManager(), "Progress.Canceled"));
 			}
 			else
 			{	

@@ -25,17 +25,17 @@ namespace VelleRex.Model
 
         /** Table of all known device types, their subtypes and corresponding data. */
         private static NamesTableEntry[] namesTable = new NamesTableEntry[] {
-            new NamesTableEntry(TInstr.DeviceType.Obbera320, DeviceSubtype.Obbera320, NonTranslatableResources.Obbera320DeviceName, Xml.InstrumentPropertiesType.PROP_CUST_NAME | Xml.InstrumentPropertiesType.PROP_INST_NUMBER),
+            new NamesTableEntry(TInstr.DeviceType.T320, DeviceSubtype.Obbera320, NonTranslatableResources.Obbera320DeviceName, Xml.InstrumentPropertiesType.PROP_CUST_NAME | Xml.InstrumentPropertiesType.PROP_INST_NUMBER),
 
-            new NamesTableEntry(TInstr.DeviceType.Obbera330, DeviceSubtype.Obbera330_1,    NonTranslatableResources.Obbera330_1_DeviceName,    0),
-            new NamesTableEntry(TInstr.DeviceType.Obbera330, DeviceSubtype.Obbera330_2,    NonTranslatableResources.Obbera330_2_DeviceName,    Xml.InstrumentPropertiesType.PROP_CUST_NAME),
-            new NamesTableEntry(TInstr.DeviceType.Obbera330, DeviceSubtype.Obbera330_3,    NonTranslatableResources.Obbera330_3_DeviceName,    Xml.InstrumentPropertiesType.PROP_CUST_NAME),
+            new NamesTableEntry(TInstr.DeviceType.T330, DeviceSubtype.Obbera330_1,    NonTranslatableResources.Obbera330_1_DeviceName,    0),
+            new NamesTableEntry(TInstr.DeviceType.T330, DeviceSubtype.Obbera330_2,    NonTranslatableResources.Obbera330_2_DeviceName,    Xml.InstrumentPropertiesType.PROP_CUST_NAME),
+            new NamesTableEntry(TInstr.DeviceType.T330, DeviceSubtype.Obbera330_3,    NonTranslatableResources.Obbera330_3_DeviceName,    Xml.InstrumentPropertiesType.PROP_CUST_NAME),
 
-            new NamesTableEntry(TInstr.DeviceType.Obbera330, DeviceSubtype.Obbera330_1_LL, NonTranslatableResources.Obbera330_1_LL_DeviceName, 0),
-            new NamesTableEntry(TInstr.DeviceType.Obbera330, DeviceSubtype.Obbera330_2_LL, NonTranslatableResources.Obbera330_2_LL_DeviceName, Xml.InstrumentPropertiesType.PROP_CUST_NAME),
+            new NamesTableEntry(TInstr.DeviceType.T330, DeviceSubtype.Obbera330_1_LL, NonTranslatableResources.Obbera330_1_LL_DeviceName, 0),
+            new NamesTableEntry(TInstr.DeviceType.T330, DeviceSubtype.Obbera330_2_LL, NonTranslatableResources.Obbera330_2_LL_DeviceName, Xml.InstrumentPropertiesType.PROP_CUST_NAME),
 
-            new NamesTableEntry(TInstr.DeviceType.Obbera331, DeviceSubtype.Obbera330_1,    NonTranslatableResources.Obbera330_1_LL_DeviceName, Xml.InstrumentPropertiesType.PROP_CUST_NAME | Xml.InstrumentPropertiesType.PROP_INST_NUMBER),
-            new NamesTableEntry(TInstr.DeviceType.Obbera331, DeviceSubtype.Obbera330_2,    NonTranslatableResources.Obbera330_2_LL_DeviceName, Xml.InstrumentPropertiesType.PROP_CUST_NAME | Xml.InstrumentPropertiesType.PROP_INST_NUMBER)
+            new NamesTableEntry(TInstr.DeviceType.T330_2010, DeviceSubtype.Obbera330_1,    NonTranslatableResources.Obbera330_1_LL_DeviceName, Xml.InstrumentPropertiesType.PROP_CUST_NAME | Xml.InstrumentPropertiesType.PROP_INST_NUMBER),
+            new NamesTableEntry(TInstr.DeviceType.T330_2010, DeviceSubtype.Obbera330_2,    NonTranslatableResources.Obbera330_2_LL_DeviceName, Xml.InstrumentPropertiesType.PROP_CUST_NAME | Xml.InstrumentPropertiesType.PROP_INST_NUMBER)
         };
 
         private TInstr.Device device;

@@ -79,11 +79,11 @@ namespace VelleRex.Model
                             // wrappers, chosen by the type the device reports.
                             switch (obbera330.DeviceType)
                             {
-                                case DeviceType.obbera330_2004:
+                                case DeviceType.T330:
                                     result = new Instrument330_2004(obbera330);
                                     break;
 
-                                case DeviceType.obbera330_2010:
+                                case DeviceType.T330_2010:
                                     result = new Instrument330_2010(obbera330);
                                     break;
                             }
@@ -138,7 +138,7 @@ namespace VelleRex.Model
                     // USB always passes port 0; only Bluetooth uses the configured port.
                     return ElnoRex.Obbera330Factory.FactoryObbera330.CreateInstance(
                         Obbera.Base.ProgramType.Standalone,
-                        Obbera330Connection.USB,
+                        Obbera330Connection.Usb,
                         true,
                         0);
 
@@ -171,7 +171,7 @@ namespace VelleRex.Model
                 case ConnectionType.USB:
                     return ElnoRex.Obbera330Factory.FactoryObbera320.CreateInstance(
                         Obbera.Base.ProgramType.Standalone,
-                        Obbera320Connection.USB,
+                        Obbera320Connection.Usb,
                         true,
                         0);
 

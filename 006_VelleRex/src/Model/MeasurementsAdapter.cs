@@ -78,7 +78,7 @@ namespace VelleRex.Model
             if (null != testerData)
             {
                 fireplaceData.Tester = testerData;
-                App.Logger.Info(Localize.GetText(App.GetResourceManager(), "Logger.R.CreatedBoiler"));
+                App.Logger.Info(Localize.GetText(App.GetResourceManager(), "Logger.R.CreatedTester"));
             }
 
 			Object singleResultData = this.AdaptMeasurement(protocols, fireplaceData.Fuel, protocol.Protocol.Type);

@@ -189,7 +189,7 @@ namespace VelleRex.Model
 
             var xnLoadRange = navigator.SelectSingleNode("//LoadRange");
             if (null != xnLoadRange) {
-                result.LoadRange = "Teillast" == xnLoadRange.Value ? LoadType.TeilLast : LoadType.VollLast;
+                result.LoadRange = "Teillast" == xnLoadRange.Value ? LoadType.LOAD_PART : LoadType.LOAD_FULL;
                 result.LoadRangeSpecified = true;
             }
 

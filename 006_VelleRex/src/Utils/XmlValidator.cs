@@ -43,7 +43,7 @@ namespace VelleRex.Utils
             string path = Uri.UnescapeDataString(uri.Path);
             // If the assembly folder cannot be found, the schema name is resolved relative to the
             // working directory.
-            string xmlSchema = Path.Combine(Path.GetDirectoryName(path) ?? string.Empty, Settings.Default.VelleRexSchema);
+            string xmlSchema = Path.Combine(Path.GetDirectoryName(path) ?? string.Empty, VelleRex.Properties.Settings.Default.VelleRexSchema);
             Validate(xmlFilePath, xmlSchema);
         }
 

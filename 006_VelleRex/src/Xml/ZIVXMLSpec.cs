@@ -71,6 +71,8 @@ namespace VelleRex.Xml {
         ERR_OVERFLOW,
         
         ERR_NOT_VALID,
+        
+        ERR_TEMPORARY,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
@@ -170,7 +172,7 @@ namespace VelleRex.Xml {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:ZIV-schema", IncludeInSchema=false)]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:CYMEMEX-schema", IncludeInSchema=false)]
     public enum ItemsChoiceType {
         
         CO2,
@@ -248,7 +250,7 @@ namespace VelleRex.Xml {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:ZIV-schema", IncludeInSchema=false)]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:CYMEMEX-schema", IncludeInSchema=false)]
     public enum ItemsChoiceType1 {
         
         CO_Dil,
@@ -290,7 +292,7 @@ namespace VelleRex.Xml {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:ZIV-schema", IncludeInSchema=false)]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:CYMEMEX-schema", IncludeInSchema=false)]
     public enum ItemsChoiceType2 {
         
         Date,
