@@ -114,6 +114,7 @@ namespace ZenlaLix.Tests
                 Assert.Equal("OK", buttonEx.Text);
                 Assert.NotNull(buttonEx.Region);
                 Assert.Equal("Cancel", ultra.Text);
+                Assert.Equal(ColorScheme.Instance.ButtonNormalBegin, ultra.Appearance.BackColor);
                 using (Bitmap normal = Ui.Paint(buttonEx))
                 {
                     Ui.Mouse(buttonEx, "OnMouseEnter");
@@ -532,6 +533,35 @@ namespace ZenlaLix.Tests
             Assert.Equal("Please wait", first.Text);
             Assert.Equal("Climate data", second.Text);
             Assert.Same(first, ((TabControl)tabs).SelectedTab);
+        }
+
+        [Fact]
+        public void InfoBoxPaintsItsProgressBar()
+        {
+            TInfoBox box = new TInfoBox { Width = 220, Height = 80, ShowProgress = true, Text = "Reading the analyser" };
+            Form host = Ui.Host(box);
+            try
+            {
+                box.Progress = 50;
+                using (Bitmap bitmap = Ui.Paint(box))
+                {
+                    // the bar runs from x = 11 for 50 % of 198 px, 21 px above the bottom
+                    Assert.Equal(SystemColors.Highlight.ToArgb(), bitmap.GetPixel(100, 65).ToArgb());
+                    Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(150, 65).ToArgb());
+                }
+            }
+            finally
+            {
+                host.Dispose();
+            }
+        }
+
+        [Fact]
+        public void TabBackgroundIsLightenedFromTheBaseColour()
+        {
+            Assert.Equal(Color.FromArgb(0xf7, 0xf3, 0xe9).ToArgb(), ZenlaLix.Common.TColorHelper.TabBackgroundFromBaseColor(Color.FromArgb(212, 208, 200)).ToArgb());
+            // the screen under Xvfb has more than 16 bits, so colours are not dithered
+            Assert.Equal(Color.FromArgb(128, 192, 255).ToArgb(), ZenlaLix.Common.TColorHelper.TabBackgroundFromBaseColor(Color.FromArgb(0, 128, 255)).ToArgb());
         }
 
         [Fact]
