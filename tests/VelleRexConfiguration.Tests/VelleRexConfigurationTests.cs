@@ -1,10 +1,12 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using log4net;
 using log4net.Appender;
 using log4net.Config;
 using log4net.Repository.Hierarchy;
+using VelleRex.Commands;
 using VelleRexCommon.ExceptionDialog;
 using Xunit;
 
@@ -77,13 +79,24 @@ namespace VelleRexConfiguration.Tests
         }
 
         [Fact]
-        public void TestTabStartsVelleRexsCommandsByTheirSymbols()
+        public void TestTabsCommandLinesAreTheOnesVelleRexAccepts()
         {
-            // The symbols VelleRex's commands answer to: Information, Send, Receive, Online.
-            Assert.Equal("I", Value("Command_Information_Symbol"));
-            Assert.Equal("S", Value("Command_Send_Symbol"));
-            Assert.Equal("R", Value("Command_Receive_Symbol"));
-            Assert.Equal("O", Value("Command_Online_Symbol"));
+            // The Test tab passes symbol "output" for Information (index 0) and symbol "input" "output" for the others;
+            // VelleRex's dispatcher picks the command by its symbol and wants exactly its ArgumentNames.
+            Command[] velleRexCommands = { new InformationCommand(), new SendCommand(), new ReceiveCommand(), new OnlineCommand() };
+            var testTab = new[]
+            {
+                Tuple.Create("Command_Information_Symbol", typeof(InformationCommand), 1),
+                Tuple.Create("Command_Send_Symbol", typeof(SendCommand), 2),
+                Tuple.Create("Command_Receive_Symbol", typeof(ReceiveCommand), 2),
+                Tuple.Create("Command_Online_Symbol", typeof(OnlineCommand), 2),
+            };
+            foreach (var entry in testTab)
+            {
+                Command command = velleRexCommands.Single(c => string.Equals(c.Symbol, Value(entry.Item1), StringComparison.OrdinalIgnoreCase));
+                Assert.IsType(entry.Item2, command);
+                Assert.Equal(entry.Item3, command.ArgumentNames.Length);
+            }
         }
 
         [Fact]
