@@ -3,6 +3,7 @@
  * log4net reads its configuration (App.config) when the first logger is made.
  */
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 using Obbera;
@@ -14,4 +15,5 @@ using Obbera;
 [assembly: AssemblyFileVersion(CurrentVersion.VELLEREXBUILD)]
 [assembly: AssemblyInformationalVersion(CurrentVersion.VELLEREX)]
 [assembly: ComVisible(false)]
+[assembly: InternalsVisibleTo("VelleRex.Tests")]
 [assembly: log4net.Config.XmlConfigurator(Watch = false)]
