@@ -118,7 +118,7 @@ namespace ZenlaLixExample
 
         private void AddDialogButton(string text, ref int x, ref int y, Func<string> open)
         {
-            Button button = new Button { Text = text, Location = new Point(x, y), Size = new Size(175, 28) };
+            TButtonEx button = new TButtonEx(null, null, TButtonEx.Schemes.Blue) { Text = text, Location = new Point(x, y), Size = new Size(175, 28) };
             button.Click += delegate { m_status.Text = text + " " + open(); };
             Controls.Add(button);
             x += 185;

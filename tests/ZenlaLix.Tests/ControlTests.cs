@@ -112,7 +112,10 @@ namespace ZenlaLix.Tests
             try
             {
                 Assert.Equal("OK", buttonEx.Text);
-                Assert.NotNull(buttonEx.Region);
+                // the notched outline keeps the button's pixels (Mono shows nothing for an empty region)
+                Assert.NotEmpty(buttonEx.Region.GetRegionScans(new System.Drawing.Drawing2D.Matrix()));
+                Assert.False(buttonEx.Region.IsVisible(0, 0));
+                Assert.True(buttonEx.Region.IsVisible(buttonEx.Width / 2, buttonEx.Height / 2));
                 Assert.Equal("Cancel", ultra.Text);
                 Assert.Equal(ColorScheme.Instance.ButtonNormalBegin, ultra.Appearance.BackColor);
                 using (Bitmap normal = Ui.Paint(buttonEx))

@@ -45,7 +45,7 @@ namespace ZenlaLix.Climate
 			m_listCities.Location = new Point(10, 40);
 			m_listCities.Size = new Size(480, 240);
 			m_listCities.AddColumn(rm, "Column.ZIP.Text", "ZIP", 70, "ZIP", TColumnOrder.alphanumeric);
-			m_listCities.AddColumn(rm, "Column.City.Text", "City", 180, "City", TColumnOrder.alphanumeric);
+			m_listCities.AddColumn(rm, "Column.City.Text", "City", 150, "City", TColumnOrder.alphanumeric);
 			m_listCities.AddColumn(rm, "Column.MinTemp.Text", "MinTemp", 100, "MinTemp", TColumnOrder.numeric);
 			m_listCities.AddColumn(rm, "Column.HeatingDegreeDays.Text", "HeatingDegreeDays", 120, "HeatingDegreeDays", TColumnOrder.numeric);
 			Controls.Add(m_listCities);
