@@ -183,6 +183,9 @@ namespace ZenlaLix.Tests
 
                 combo.ErrorString = "Unknown city";
                 Assert.Equal(Color.Beige, combo.BackColor);
+                host.ActiveControl = null;
+                combo.Focus(); // entering shows the error in a balloon
+                Ui.Pump(50);
                 combo.ErrorString = "";
                 Assert.NotEqual(Color.Beige, combo.BackColor);
             }

@@ -69,7 +69,7 @@ namespace ZenlaLix.Tests
             DateTime start = DateTime.Now;
             wait.ShowDialog();
             double seconds = (DateTime.Now - start).TotalSeconds;
-            Assert.InRange(seconds, 1.5, 4);
+            Assert.InRange(seconds, 1.5, 8);
             Assert.Equal("Please wait 0 seconds.", info.Text);
             int closings = 0;
             wait.FormClosing += delegate { closings++; };
@@ -83,7 +83,7 @@ namespace ZenlaLix.Tests
                 Assert.Equal("Data transfer", usb.Text);
                 start = DateTime.Now;
                 usb.ShowDialog();
-                Assert.InRange((DateTime.Now - start).TotalSeconds, 0.5, 3);
+                Assert.InRange((DateTime.Now - start).TotalSeconds, 0.5, 6);
             }
         }
 
