@@ -1,23 +1,12 @@
-using System;
-using System.Collections.Generic;
-
 namespace DalmeRex
 {
 	/// <summary>
-	/// The calibration gases of compliance testing, one entry a line in a long setting.
+	/// The calibration gases of compliance testing.
 	/// </summary>
-	public class CalibrationGasList : List<string>
+	public class CalibrationGasList : LongSettingList
 	{
-		private const string ConfigKey = "ComplianceTesting.CalibrationGases";
-
-		public CalibrationGasList(Config config)
+		public CalibrationGasList(Config config) : base(config, "ComplianceTesting.CalibrationGases")
 		{
-			AddRange(config.getValueLong(ConfigKey, string.Empty).Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries));
-		}
-
-		public void Save(Config config)
-		{
-			config.setValueLong(ConfigKey, string.Join("\n", this));
 		}
 	}
 }

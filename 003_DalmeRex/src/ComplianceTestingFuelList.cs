@@ -1,23 +1,12 @@
-using System;
-using System.Collections.Generic;
-
 namespace DalmeRex
 {
 	/// <summary>
-	/// The fuels of compliance testing, one entry a line in a long setting.
+	/// The fuels of compliance testing.
 	/// </summary>
-	public class ComplianceTestingFuelList : List<string>
+	public class ComplianceTestingFuelList : LongSettingList
 	{
-		private const string ConfigKey = "ComplianceTesting.Fuels";
-
-		public ComplianceTestingFuelList(Config config)
+		public ComplianceTestingFuelList(Config config) : base(config, "ComplianceTesting.Fuels")
 		{
-			AddRange(config.getValueLong(ConfigKey, string.Empty).Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries));
-		}
-
-		public void Save(Config config)
-		{
-			config.setValueLong(ConfigKey, string.Join("\n", this));
 		}
 	}
 }
