@@ -17,12 +17,9 @@ namespace Infragistics.Documents.Excel
     {
         private IWorkbook m_workbook = new HSSFWorkbook();
 
-        public WorkbookFormat CurrentFormat { get; private set; } = WorkbookFormat.Excel97To2003;
-
         /// <summary>Starts the workbook anew in the given file format.</summary>
         public void SetCurrentFormat(WorkbookFormat format)
         {
-            CurrentFormat = format;
             m_workbook = format == WorkbookFormat.Excel2007 ? (IWorkbook)new XSSFWorkbook() : new HSSFWorkbook();
         }
 

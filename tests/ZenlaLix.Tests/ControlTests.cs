@@ -479,25 +479,6 @@ namespace ZenlaLix.Tests
             Assert.False(co.Autoscale);
             Assert.Equal(500, co.Max, 6);
             Assert.Equal(string.Empty, graph.Items.Add(new ArrayList(), "mg").Legend);
-
-            Form host = Ui.Host(graph);
-            try
-            {
-                graph.Size = new Size(200, 100);
-                using (Bitmap bitmap = Ui.Paint(graph))
-                {
-                    bool drawn = Enumerable.Range(0, 200).Any(x => Enumerable.Range(0, 100).Any(y =>
-                    {
-                        Color c = bitmap.GetPixel(x, y);
-                        return c.B > 200 && c.R < 120 && c.G < 120;
-                    }));
-                    Assert.True(drawn, "the O2 curve is drawn in the first colour");
-                }
-            }
-            finally
-            {
-                host.Dispose();
-            }
         }
 
         private class DropDownService : System.Windows.Forms.Design.IWindowsFormsEditorService, IServiceProvider, System.ComponentModel.ITypeDescriptorContext

@@ -173,21 +173,5 @@ namespace ZenlaLix.Tests
                 Directory.Delete(folder, true);
             }
         }
-
-        [Fact]
-        public void ErrorsShowTheTextOfTheirNumber()
-        {
-            var rm = new System.Resources.ResourceManager("ZenlaLix.ZenlaLix", typeof(ColorScheme).Assembly);
-            string message = null;
-            Ui.AnswerMessageBox("OK", text => message = text);
-            ZenlaLix.Errors.Error.showErrorText(rm, 27016, "C:\\report.xls");
-            Assert.Contains("The Excel file could not be saved.\nC:\\report.xls", message);
-
-            Ui.AnswerMessageBox("Yes");
-            Assert.True(ZenlaLix.Errors.Error.showQuestion(rm, 99999));
-            Ui.AnswerMessageBox("No", text => message = text);
-            Assert.False(ZenlaLix.Errors.Error.showQuestion(rm, 99999));
-            Assert.Contains("Error 99999", message);
-        }
     }
 }

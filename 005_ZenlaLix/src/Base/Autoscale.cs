@@ -27,7 +27,6 @@ namespace ZenlaLix.Base
                 if (step >= wanted * (1 - 1e-9))
                     break;
             }
-            Step = step;
             Min = Math.Floor(dMin / step + 1e-9) * step;
             Max = Math.Ceiling(dMax / step - 1e-9) * step;
             if (Max <= Min)
@@ -37,7 +36,5 @@ namespace ZenlaLix.Base
         public double Min { get; }
 
         public double Max { get; }
-
-        public double Step { get; }
     }
 }
