@@ -37,9 +37,13 @@ namespace JetOleDb
 
         internal virtual string Translate(string sql)
         {
-            // the engines compare text case-insensitively: so do the text columns a statement declares
+            // the engines compare text case-insensitively: so do the text columns a statement declares. A Memo is
+            // text: declared as longtext, SQLite keeps its values as text (as "Memo" it would turn "007" into 7).
             if (Regex.IsMatch(sql, @"^\s*(CREATE|ALTER)\s+TABLE", RegexOptions.IgnoreCase))
-                sql = Regex.Replace(sql, @"\b(n?varchar\s*\(\s*\d+\s*\)|memo)(?=\s*(,|\)|$))", "$1 COLLATE NOCASE", RegexOptions.IgnoreCase);
+            {
+                sql = Regex.Replace(sql, @"\bmemo(?=\s*(,|\)|$))", "longtext", RegexOptions.IgnoreCase);
+                sql = Regex.Replace(sql, @"\b(n?varchar\s*\(\s*\d+\s*\)|longtext)(?=\s*(,|\)|$))", "$1 COLLATE NOCASE", RegexOptions.IgnoreCase);
+            }
             return sql;
         }
 

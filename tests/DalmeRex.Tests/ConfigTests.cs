@@ -31,6 +31,8 @@ namespace DalmeRex.Tests
                 Assert.Equal(0, config.setValueLong("Notes", text));
                 Assert.Equal(text, config.getValueLong("Notes", ""));
                 Assert.Equal(text, config.getValueLongMachine("Notes", ""));
+                Assert.Equal(0, config.setValueLong("Serials", "0123"));    // a long value is text, even where it looks like a number
+                Assert.Equal("0123", config.getValueLong("Serials", ""));
                 Assert.Equal(0, config.setValueLong("Notes", null));
                 Assert.Equal("none", config.getValueLong("Other", "none"));
             }
