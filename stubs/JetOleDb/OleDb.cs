@@ -20,7 +20,7 @@ namespace System.Data.OleDb
 
         protected override string FileName { get { return DataSource; } }
 
-        /// <summary>Jet stores a date typed as text in the user's locale.</summary>
+        /// <summary>Jet reads a date or number typed as text in the user's locale.</summary>
         internal override CultureInfo DateCulture { get { return CultureInfo.CurrentCulture; } }
 
         /// <summary>Jet's #month/day/year# literals, compared as dates.</summary>

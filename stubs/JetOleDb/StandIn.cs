@@ -27,7 +27,7 @@ namespace JetOleDb
 
         internal SqliteConnection Inner { get; private set; }
 
-        /// <summary>The culture the engine reads text dates with.</summary>
+        /// <summary>The culture the engine reads text dates and numbers with.</summary>
         internal abstract CultureInfo DateCulture { get; }
 
         /// <summary>The SQLite file that holds the database.</summary>
@@ -332,7 +332,7 @@ namespace JetOleDb
                     default:
                         if (text != null && text.Length == 0 && ClrType(m_types[i]) != typeof(string))
                             return DBNull.Value;
-                        return System.Convert.ChangeType(raw, ClrType(m_types[i]), CultureInfo.InvariantCulture);
+                        return System.Convert.ChangeType(raw, ClrType(m_types[i]), text != null ? m_connection.DateCulture : CultureInfo.InvariantCulture);
                 }
             }
             catch (FormatException)

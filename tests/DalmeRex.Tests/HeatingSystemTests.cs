@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Threading;
 using DalmeRex;
 using Obbera.Base;
 using Xunit;
@@ -32,6 +33,21 @@ namespace DalmeRex.Tests
                 Assert.Equal("Bern", details.GetField("City"));
                 Assert.Equal(DateTime.Today.ToString("G", CultureInfo.InvariantCulture), details.GetField("InstallDate"));
                 Assert.Equal("0", details.GetField("MaintenanceInterval"));
+
+                CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+                try
+                {
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");    // Jet reads a number in the user's format
+                    FieldList altitude = new FieldList();
+                    altitude.AddField("SystemID", id);
+                    altitude.AddField("Altitude", "1,5");
+                    Assert.True(systems.Update(altitude));
+                    Assert.Equal("1.5", systems.GetSystemDetails(id, true).GetField("Altitude"));
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = culture;
+                }
 
                 db.Sql("CREATE UNIQUE INDEX system_shown ON SYSTEM (SystemIDShown)");    // shown IDs kept unique
                 FieldList duplicate = new FieldList();
