@@ -51,10 +51,8 @@ namespace VelleRexConfiguration
 	/// Localized texts of a resource manager by key; without a manager, the program's own resources
 	/// (App.xaml holds one for the views' markup: {Binding [key], Source={StaticResource Texts}}).
 	/// </summary>
-	public class Texts
+	public class Texts : LocalizedTexts
 	{
-		private readonly ResourceManager resourceManager;
-
 		/// <summary>
 		/// Initializes a new instance of the <see cref="Texts"/> class over the program's resources.
 		/// </summary>
@@ -68,16 +66,8 @@ namespace VelleRexConfiguration
 		/// </summary>
 		/// <param name="resourceManager">The resources the texts come from.</param>
 		public Texts(ResourceManager resourceManager)
+			: base(resourceManager)
 		{
-			this.resourceManager = resourceManager;
-		}
-
-		/// <summary>
-		/// Gets the localized text stored under the key.
-		/// </summary>
-		public string this[string key]
-		{
-			get { return Localize.GetText(this.resourceManager, key); }
 		}
 	}
 }
