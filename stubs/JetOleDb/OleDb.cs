@@ -76,7 +76,6 @@ namespace System.Data.OleDb
             m_errors = errors;
         }
 
-        public int Count { get { return m_errors.Length; } }
         public OleDbError this[int index] { get { return m_errors[index]; } }
     }
 

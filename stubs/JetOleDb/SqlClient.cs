@@ -111,7 +111,6 @@ namespace System.Data.SqlClient
             m_errors = errors;
         }
 
-        public int Count { get { return m_errors.Length; } }
         public SqlError this[int index] { get { return m_errors[index]; } }
     }
 
@@ -123,6 +122,5 @@ namespace System.Data.SqlClient
         }
 
         public SqlErrorCollection Errors { get; private set; }
-        public int Number { get { return Errors[0].Number; } }
     }
 }
