@@ -32,6 +32,13 @@ namespace System.Data.SqlClient
         /// <summary>SQL Server reads text dates as US dates.</summary>
         internal override CultureInfo DateCulture { get { return CultureInfo.InvariantCulture; } }
 
+        /// <summary>SQL Server compares a date column with a 'month/day/year' text as dates.</summary>
+        internal override string Translate(string sql)
+        {
+            sql = Regex.Replace(sql, @"([\w.]+)\s*(<=|>=|<|>)\s*'(\d{1,2}/\d{1,2}/\d{4}[^']*)'", "SQLSERVERDATE($1) $2 JETDATELITERAL('$3')");
+            return base.Translate(sql);
+        }
+
         public override void Open()
         {
             if (Catalog.Equals("master", StringComparison.OrdinalIgnoreCase) && !File.Exists(FileName))

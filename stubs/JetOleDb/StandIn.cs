@@ -453,6 +453,7 @@ namespace JetOleDb
                 SqliteFunction.RegisterFunction(typeof(Int));
                 SqliteFunction.RegisterFunction(typeof(StoredDate));
                 SqliteFunction.RegisterFunction(typeof(LiteralDate));
+                SqliteFunction.RegisterFunction(typeof(SqlServerDate));
                 s_registered = true;
             }
         }
@@ -497,7 +498,17 @@ namespace JetOleDb
             }
         }
 
-        /// <summary>A #date# literal (always month/day/year) in sortable form.</summary>
+        /// <summary>A date stored by SQL Server (text read as a US date, month/day/year) in sortable form.</summary>
+        [SqliteFunction(Name = "SQLSERVERDATE", Arguments = 1, FuncType = FunctionType.Scalar)]
+        private class SqlServerDate : SqliteFunction
+        {
+            public override object Invoke(object[] args)
+            {
+                return args[0] is DBNull ? args[0] : Sortable(StandInDataReader.ReadDate(args[0], CultureInfo.InvariantCulture));
+            }
+        }
+
+        /// <summary>A #date# literal, or a date text compared with a date on SQL Server (always month/day/year), in sortable form.</summary>
         [SqliteFunction(Name = "JETDATELITERAL", Arguments = 1, FuncType = FunctionType.Scalar)]
         private class LiteralDate : SqliteFunction
         {

@@ -72,6 +72,19 @@ namespace DalmeRex.Tests
                 FieldList again = new FieldList();
                 again.AddField("SystemID", "1");
                 Assert.Equal(DatabaseError.DuplicateKey, systems.Insert(again));
+
+                // RemoveOldDeletedID compares DeleteTime with a US date text: SQL Server compares them as dates
+                alter.CommandText = "INSERT INTO DeletedID (ReplikID, TableName, DeleteTime) VALUES (@old, 'Task', @oldTime), (@recent, 'Task', @recentTime)";
+                foreach (var value in new[] { Tuple.Create("@old", "old"), Tuple.Create("@oldTime", "12/31/2000 10:00:00"), Tuple.Create("@recent", "recent"), Tuple.Create("@recentTime", first.CurrentTimestamp) })
+                {
+                    DbParameter parameter = alter.CreateParameter();
+                    parameter.ParameterName = value.Item1;
+                    parameter.Value = value.Item2;
+                    alter.Parameters.Add(parameter);
+                }
+                alter.ExecuteNonQuery();
+                first.RemoveOldDeletedID();
+                Assert.Equal(1, first.GetNumberOfRows("DeletedID"));
                 first.disconnect();
 
                 Database second = new Database();    // CREATE DATABASE fails now (it exists); the data stays
