@@ -11,10 +11,12 @@ namespace Drivers.Tests
     /// <summary>Connects a fresh copy of a sample analyser (stubs/ObberaDevice/samples) for one test, and disconnects it after.</summary>
     public abstract class SimulatedAnalyser : IDisposable
     {
+        private static string copy;
+
         protected static void Connect(string model, params string[] extraLines)
         {
             string sample = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "samples", model + ".txt");
-            string copy = Path.Combine(Path.GetTempPath(), "obbera-" + Guid.NewGuid().ToString("N") + ".txt");
+            copy = Path.Combine(Path.GetTempPath(), "obbera-" + Guid.NewGuid().ToString("N") + ".txt");
             File.WriteAllLines(copy, File.ReadAllLines(sample).Concat(extraLines));
             Environment.SetEnvironmentVariable("OBBERA_DEVICE", copy);
         }
@@ -22,6 +24,8 @@ namespace Drivers.Tests
         public void Dispose()
         {
             Environment.SetEnvironmentVariable("OBBERA_DEVICE", null);
+            if (copy != null) File.Delete(copy);
+            copy = null;
         }
     }
 }

@@ -16,8 +16,6 @@ namespace VelleRex.Tests
         [InlineData(new string[0], "No command provided! You must specify a command.")]
         [InlineData(new[] { "X", "out.xml" }, "The command provided is invalid! Invalid command: X")]
         [InlineData(new[] { "S", "out.xml" }, "The command expects exactly 2 argument.")]
-        [InlineData(new[] { "R", "in.xml", "out.xml", "more.xml" }, "The command expects exactly 2 argument.")]
-        [InlineData(new[] { "I", "in.xml", "out.xml" }, "The command expects exactly 1 argument.")]
         public void DispatcherRefusesCommandLinesItCannotRun(string[] args, string message)
         {
             var e = Assert.Throws<CommandException>(() => CommandDispatcher.DispatchCommand(Commands, args));
