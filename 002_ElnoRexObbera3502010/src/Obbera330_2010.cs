@@ -106,9 +106,18 @@ namespace ElnoRex.Obbera350_2010
             return locations;
         }
 
-        /// <summary>Writes each location as a measuring place, into its folder (a new folder where none has its name).</summary>
+        /// <summary>
+        /// Writes each location as a measuring place, into its folder (a new folder where none has its name). Locations that don't
+        /// all fit into the memory are refused before anything is written.
+        /// </summary>
         public override void LoadLocations(LocationDescr[] locations)
         {
+            uint max = 0, used = 0;
+            Check(DriverObbera350_2010.OBBERA350SPI_GetMemoryInfo(Id, ref max, ref used), "GetMemoryInfo");
+            if (used + locations.Length > max)
+            {
+                throw new DeviceException(DeviceError.OutOfMemory, "Location memory holds " + (max - used) + " more, " + locations.Length + " sent");
+            }
             List<LocationDescr2010> stored = GetAllLocations().Cast<LocationDescr2010>().ToList();
             foreach (LocationDescr location in locations)
             {

@@ -95,16 +95,19 @@ namespace ElnoRex.Obbera350_2010
                 ?? Put(city, f[5], size) ?? OBBERA350SPI_OK;
         }
 
-        /// <summary>Writes a folder: an existing number changes its address, a new one is kept for the next measuring place.</summary>
+        /// <summary>
+        /// Writes a folder: an existing number changes its address, a new one is kept for the next measuring place. A text handed in
+        /// as null is kept as "", as in a text buffer.
+        /// </summary>
         public static int OBBERA350SPI_SetFolder(int id, uint folderNr, string folderName, string contact, string street, string zip, string city)
         {
             SimulatedAnalyser a = Session(id);
             if (a == null) return OBBERA350SPI_ERR_NOT_OPEN;
-            string[] fields = { folderName, contact, street, zip, city };
+            string[] fields = new[] { folderName, contact, street, zip, city }.Select(f => f ?? "").ToArray();
             List<string[]> rows = a.Locations.Where(l => FolderNr(a, l[0]) == folderNr).ToList();
             foreach (string[] row in rows)
             {
-                row[0] = folderName; row[2] = contact; row[3] = street; row[4] = zip; row[5] = city;
+                row[0] = fields[0]; row[2] = fields[1]; row[3] = fields[2]; row[4] = fields[3]; row[5] = fields[4];
             }
             if (rows.Count == 0) newFolders[folderNr] = fields;
             return OBBERA350SPI_OK;
@@ -220,8 +223,8 @@ namespace ElnoRex.Obbera350_2010
         }
 
         /// <summary>
-        /// Copies the open log entries (LOGENTRYSET, 5 bytes each) into buffer. The filter's low nibble selects warnings, its high
-        /// nibble errors. An empty log answers one all-zero entry.
+        /// Copies the open log entries (LOGENTRYSET, 5 bytes each) into buffer, as many as it holds. The filter's low nibble selects
+        /// warnings, its high nibble errors. An empty log answers one all-zero entry.
         /// </summary>
         public static int OBBERA350SPI_GetLogEntries(int id, byte filter, ref byte count, IntPtr buffer, uint size)
         {
@@ -229,7 +232,7 @@ namespace ElnoRex.Obbera350_2010
             if (a == null) return OBBERA350SPI_ERR_NOT_OPEN;
             List<byte[]> entries = a.Log.Where(e => (e[1] & 0x18) == 0 ? (filter & 0x0F) != 0 : (filter & 0xF0) != 0).ToList();
             if (entries.Count == 0) entries.Add(new byte[LOGENTRYSET_SIZE]);
-            if (entries.Count * LOGENTRYSET_SIZE > size) return OBBERA350SPI_ERR_BUFFER;
+            entries = entries.Take((int)(size / LOGENTRYSET_SIZE)).ToList();
             for (int i = 0; i < entries.Count; i++) Marshal.Copy(entries[i], 0, buffer + i * LOGENTRYSET_SIZE, LOGENTRYSET_SIZE);
             count = (byte)entries.Count;
             return OBBERA350SPI_OK;

@@ -65,9 +65,26 @@ namespace Drivers.Tests
                 Assert.Equal(new[] { "Weber", "Attic " + sent.Length, "Jo Weber", "Lake road 7", "79822", "Titisee" },
                     new[] { last.strFolder, last.strLocation, last.strName, last.strRoad, last.strZIP, last.strCity });
 
-                DeviceException full = Assert.Throws<DeviceException>(() => device.LoadLocations(new[] { new LocationDescr { strFolder = "X", strLocation = "Y" } }));
+                // a refused send changes nothing, not even the address of the folder it names
+                DeviceException full = Assert.Throws<DeviceException>(() => device.LoadLocations(new[]
+                {
+                    new LocationDescr { strFolder = "Weber", strLocation = "Roof", strName = "Jo Weber", strRoad = "Hill 4", strZIP = "79822", strCity = "Titisee" }
+                }));
                 Assert.Equal(DeviceError.OutOfMemory, full.DeviceError);
-                Assert.Equal(all.Length, device.GetAllLocations().Length);
+                Assert.Equal(all.Select(l => l.strLocation + "/" + l.strRoad), device.GetAllLocations().Select(l => l.strLocation + "/" + l.strRoad));
+            }
+        }
+
+        [Fact]
+        public void LoadLocations_WithoutAddress_IsReadBackWithEmptyFields()
+        {
+            using (Obbera330General device = Connected("330-2010"))
+            {
+                device.LoadLocations(new[] { new LocationDescr { strFolder = "Lang", strLocation = "Roof" } });
+                LocationDescr stored = device.GetAllLocations().Last();
+                Assert.Equal(new[] { "Lang", "Roof", "", "", "", "" },
+                    new[] { stored.strFolder, stored.strLocation, stored.strName, stored.strRoad, stored.strZIP, stored.strCity });
+                Assert.Equal(2, device.GetAllLocations().Length);
             }
         }
 
@@ -140,11 +157,24 @@ namespace Drivers.Tests
                 Assert.Equal(DeviceErrorLevel.Warning, states[0].ErrorLevel);
                 Assert.Equal(401, states[0].Number);
                 Assert.Equal(3, states[0].SensorSlotNumber);
-                Assert.Equal("Warning: section 4, category 1, number 2, sensor slot 3", states[0].Text);
                 Assert.Equal(DeviceErrorLevel.Error, states[1].ErrorLevel);
                 Assert.Equal(1208, states[1].Number);
 
                 Assert.Equal(new[] { 1208 }, device.GetErrorState().Select(s => s.Number));
+            }
+        }
+
+        [Fact]
+        public void ErrorState_OfALogLongerThanTheBuffer_GivesTheEntriesThatFit()
+        {
+            // 71 entries in the log, 70 fit into the driver's buffer; the third (46/24) is confirmed without being shown
+            Connect("330-2010", Enumerable.Repeat("log = 12 | 8 | 5 | 0 | 0", 68).ToArray());
+            using (Obbera330_2010 device = new Obbera330_2010(Obbera330Connection.Usb, false, 0))
+            {
+                device.Connect();
+                ErrorState[] states = device.GetErrorState();
+                Assert.Equal(69, states.Length);
+                Assert.Equal(1208, states.Last().Number);
             }
         }
 

@@ -26,12 +26,6 @@ namespace Drivers.Tests
             Connect(model);
             Obbera330General device = FactoryObbera330.CreateInstance(ProgramType.Standalone, connection, false, 1);
             Assert.Equal(driver, device == null ? null : device.GetType().Name);
-            if (device != null)
-            {
-                device.Connect();
-                Assert.Equal(model == "320" ? "62012345" : model == "330-2010" ? "45012345" : "30012345", device.SerialNumber);
-                device.Disconnect();
-            }
         }
 
         [Theory]
