@@ -22,7 +22,6 @@ namespace ElnoRex.Obbera330Factory
             Label label = new Label { Text = "Several analysers are connected. Select one by its serial number:", Dock = DockStyle.Top, Height = 36 };
             serialNumbers.Dock = DockStyle.Fill;
             serialNumbers.Items.AddRange(serials);
-            serialNumbers.DoubleClick += (sender, e) => { if (SelectedSerialNumberIndex >= 0) DialogResult = DialogResult.OK; };
 
             Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
             Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };

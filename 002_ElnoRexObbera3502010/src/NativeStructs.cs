@@ -45,17 +45,12 @@ namespace ElnoRex.Obbera350_2010
     [StructLayout(LayoutKind.Sequential)]
     internal struct MEASPLACEDIMENSIONS
     {
-        public uint eCrossSection;
-        public float fDimA;
-        public float fDimB;
     }
 
     /// <summary>Measuring parameters of a measuring place.</summary>
     [StructLayout(LayoutKind.Sequential)]
     internal struct MEASPLACEPARAMS
     {
-        public float fPitotFactor;
-        public float fAbsPressure;
     }
 
     /// <summary>A measuring place (location) on the analyser.</summary>
@@ -70,8 +65,7 @@ namespace ElnoRex.Obbera350_2010
     /// <summary>Text that the analyser associates with a value.</summary>
     internal enum E_ASSOCIATE_TXT : int
     {
-        NONE = 0,
-        TESTGAS_AIR,
+        TESTGAS_AIR = 1,
         YES_VALUE
     }
 
@@ -79,7 +73,6 @@ namespace ElnoRex.Obbera350_2010
     [StructLayout(LayoutKind.Sequential)]
     internal struct NoFloat
     {
-        public float Value;
         public E_ASSOCIATE_TXT AssociateText;
     }
 

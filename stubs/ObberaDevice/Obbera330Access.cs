@@ -10,7 +10,6 @@ namespace ElnoRex.Obbera330
     {
         public const int OK = 0;
         public const int ERR_NO_DEVICE = 1;
-        public const int ERR_NOT_OPEN = 2;
         public const int ERR_MEMORY_FULL = 3;
 
         private SimulatedAnalyser analyser;
