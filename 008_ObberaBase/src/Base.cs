@@ -75,7 +75,7 @@ namespace Obbera.Base
 namespace Obbera.Base.Interfaces
 {
     /// <summary>
-    /// Marks a control that shows measured channels.
+    /// Makes the namespace exist that ZenlaLix imports (DisplayOrderPanel's alias TSI); nothing uses the type.
     /// </summary>
     public interface IChannelDisplay
     {

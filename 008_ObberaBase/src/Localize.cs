@@ -13,15 +13,7 @@ namespace Obbera.Base
         /// </summary>
         public static string GetText(ResourceManager rm, string key)
         {
-            string text = null;
-            try
-            {
-                text = rm.GetString(key, CultureInfo.CurrentUICulture);
-            }
-            catch (MissingManifestResourceException)
-            {
-            }
-            return text ?? key;
+            return rm.GetString(key, CultureInfo.CurrentUICulture) ?? key;
         }
     }
 }

@@ -20,17 +20,14 @@ namespace VelleRex.Tests
         {
             var e = Assert.Throws<CommandException>(() => CommandDispatcher.DispatchCommand(Commands, args));
             Assert.StartsWith(message, e.Message);
-        }
-
-        [Fact]
-        public void RefusalListsTheCommandsAndTheirFiles()
-        {
-            var e = Assert.Throws<CommandException>(() => CommandDispatcher.DispatchCommand(Commands, new string[0]));
-
-            Assert.Contains("AVAILABLE COMMANDS", e.Message);
-            foreach (string usage in new[] { "I <output>", "S <input> <output>", "R <input> <output>", "O <input> <output>" })
+            if (args.Length == 0)
             {
-                Assert.Contains(usage, e.Message);
+                // the refusal lists the commands and their files
+                Assert.Contains("AVAILABLE COMMANDS", e.Message);
+                foreach (string usage in new[] { "I <output>", "S <input> <output>", "R <input> <output>", "O <input> <output>" })
+                {
+                    Assert.Contains(usage, e.Message);
+                }
             }
         }
 

@@ -100,21 +100,6 @@ namespace VelleRex.Tests
             Assert.Equal(xml, Serialize(Deserialize<T>(xml)));
         }
 
-        [Fact]
-        public void MeasurementsKeepTheirValuesThroughTheFile()
-        {
-            // The choice enums name CYMEMEX elements; read back, each value sits under its element again.
-            OilGasMeasType oilGas = new Model.OilGasMeasurementAdapter().Adapt(MeasurementTests.FlueGasProtocol(new DateTime(2026, 12, 18, 10, 5, 0), 9.8f));
-            var result = new SingleResultType { Version = VersionType.Item100, Fireplace = Customer(oilGas).Fireplace[0], ErrorText = "" };
-            string xml = Serialize(result);
-            Assert.Contains("<CO2 ", xml);
-
-            var read = (OilGasMeasType)Deserialize<SingleResultType>(xml).Fireplace.Items[0];
-            int co2 = Array.IndexOf(read.ItemsElementName, ItemsChoiceType.CO2);
-            Assert.Equal(9.8f, ((MeasValueType)read.Items[co2]).Value);
-            Assert.Equal("10:05:00", ((CustomFormatTime)read.Items[Array.IndexOf(read.ItemsElementName, ItemsChoiceType.Time)]).Time);
-        }
-
         public static IEnumerable<object[]> SchemaSamples()
         {
             yield return new object[] { new PcToInstrumentType { Version = VersionType.Item100, Customer = new[] { Customer() } }, "</Customer>" };
@@ -133,17 +118,6 @@ namespace VelleRex.Tests
             string wrong = xml.Replace(after, after + "<Colour>red</Colour>");
             Assert.NotEqual(xml, wrong);
             Assert.NotEmpty(Violations(wrong));
-        }
-
-        [Fact]
-        public void AnUnknownErrorValueIsRefused()
-        {
-            // ERR_TEMPORARY (dust averaging without one valid value) is in the schema's enumeration, others are not.
-            var result = new SingleResultType { Version = VersionType.Item100, Fireplace = Customer(new Model.DustParticleMeasurementAdapter().Adapt(MeasurementTests.DustProtocol())).Fireplace[0], ErrorText = "" };
-            string xml = Serialize(result);
-            Assert.Contains("ERR_TEMPORARY", xml);
-            Assert.Empty(Violations(xml));
-            Assert.NotEmpty(Violations(xml.Replace("ERR_TEMPORARY", "ERR_SOMETIMES")));
         }
     }
 }

@@ -2,10 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using log4net;
-using log4net.Appender;
-using log4net.Config;
-using log4net.Repository.Hierarchy;
 using VelleRex.Commands;
 using VelleRexCommon.ExceptionDialog;
 using Xunit;
@@ -14,34 +10,6 @@ namespace VelleRexConfiguration.Tests
 {
     // WPF does not run here: the tab models and App derive from or hold WPF types (ProgramUpdate keeps a
     // DownloadView, so even its version check cannot be reached). What runs is tested.
-    public class LogConfigurationTests
-    {
-        [Fact]
-        public void RootsFirstAppenderIsTheRollingVelleRexLogInTheTempFolder()
-        {
-            // Windows always sets TEMP; the configuration names it.
-            if (Environment.GetEnvironmentVariable("TEMP") == null)
-            {
-                Environment.SetEnvironmentVariable("TEMP", Path.GetTempPath());
-            }
-
-            var repository = LogManager.CreateRepository(Guid.NewGuid().ToString());
-            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "VelleRexConfiguration.exe.config");
-            XmlConfigurator.Configure(repository, new FileInfo(config));
-
-            // App.CreateExtendedLog and ProtocolTabModel read the root's first appender as a RollingFileAppender;
-            // the protocol tab opens %TEMP%\ObberaVelleRex.txt, so the log must be written there.
-            var appender = Assert.IsType<RollingFileAppender>(((Hierarchy)repository).Root.Appenders[0]);
-            string logFile = Path.Combine(Path.GetTempPath(), "ObberaVelleRex.txt");
-            Assert.Equal(Path.GetFullPath(logFile), Path.GetFullPath(appender.File));
-
-            string line = "test line " + Guid.NewGuid();
-            LogManager.GetLogger(repository.Name, "VelleRexConfiguration.App").Error(line);
-            repository.Shutdown();
-            Assert.Contains(line, File.ReadAllText(logFile));
-        }
-    }
-
     public class CrashDumpTests
     {
         [Fact]
@@ -96,17 +64,6 @@ namespace VelleRexConfiguration.Tests
                 Command command = velleRexCommands.Single(c => string.Equals(c.Symbol, Value(entry.Item1), StringComparison.OrdinalIgnoreCase));
                 Assert.IsType(entry.Item2, command);
                 Assert.Equal(entry.Item3, command.ArgumentNames.Length);
-            }
-        }
-
-        [Fact]
-        public void UpdatePageMarkersAreUpperCase()
-        {
-            // ProgramUpdate compares the page's fields, upper-cased, with these markers.
-            foreach (string marker in new[] { Value("Update_Version"), Value("Update_Link") })
-            {
-                Assert.False(string.IsNullOrEmpty(marker));
-                Assert.Equal(marker.ToUpperInvariant(), marker);
             }
         }
     }

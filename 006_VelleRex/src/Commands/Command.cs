@@ -1,9 +1,8 @@
 /*
- * One command of VelleRex's command line: `VelleRex <symbol> [options] <argument>...`. The dispatcher picks it by
- * its symbol, parses its options and hands it exactly the number of arguments its usage names.
+ * One command of VelleRex's command line: `VelleRex <symbol> <argument>...`. The dispatcher picks it by its symbol
+ * and hands it exactly the number of arguments its usage names.
  */
 using System.Linq;
-using NDesk.Options;
 
 namespace VelleRex.Commands
 {
@@ -18,17 +17,13 @@ namespace VelleRex.Commands
         {
             this.Symbol = symbol;
             this.ArgumentNames = argumentNames;
-            this.Options = new OptionSet();
         }
 
         /// <summary>The command's name on the command line.</summary>
         public string Symbol { get; private set; }
 
-        /// <summary>The names of the arguments that follow the symbol and the options.</summary>
+        /// <summary>The names of the arguments that follow the symbol.</summary>
         public string[] ArgumentNames { get; private set; }
-
-        /// <summary>The options the command accepts, parsed before <see cref="Run"/>.</summary>
-        public OptionSet Options { get; private set; }
 
         /// <summary>The command line this command expects, e.g. "S &lt;input&gt; &lt;output&gt;".</summary>
         public string Usage
@@ -42,7 +37,7 @@ namespace VelleRex.Commands
         /// <summary>
         /// Runs the command.
         /// </summary>
-        /// <param name="arguments">the arguments left after the symbol and the options: one for each of <see cref="ArgumentNames"/></param>
+        /// <param name="arguments">the arguments after the symbol: one for each of <see cref="ArgumentNames"/></param>
         public abstract void Run(string[] arguments);
     }
 }

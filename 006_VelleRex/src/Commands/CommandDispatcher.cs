@@ -46,14 +46,14 @@ namespace VelleRex.Commands
                 throw new CommandException(Format("Commands.NotFound", args[0]) + Environment.NewLine + ListCommands(commands));
             }
 
-            List<string> arguments = command.Options.Parse(args.Skip(1));
-            if (arguments.Count != command.ArgumentNames.Length)
+            string[] arguments = args.Skip(1).ToArray();
+            if (arguments.Length != command.ArgumentNames.Length)
             {
                 throw new CommandException(Format("Commands.ExtraParameters", command.ArgumentNames.Length, Environment.NewLine, command.Usage));
             }
 
             Logger.Info(command.Usage + ": " + Localize.GetText(VelleRexResources.ResourceManager, "Commands.Executing"));
-            command.Run(arguments.ToArray());
+            command.Run(arguments);
         }
 
         /// <summary>

@@ -28,7 +28,15 @@ namespace VelleRex.Commands
                 {
                 }
             }
-            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is SecurityException)
+            catch (IOException e)
+            {
+                throw new CommandException(CommandDispatcher.Format("Commands.File.NotAccessible", path), e);
+            }
+            catch (UnauthorizedAccessException e)
+            {
+                throw new CommandException(CommandDispatcher.Format("Commands.File.NotAccessible", path), e);
+            }
+            catch (SecurityException e)
             {
                 throw new CommandException(CommandDispatcher.Format("Commands.File.NotAccessible", path), e);
             }
@@ -63,7 +71,11 @@ namespace VelleRex.Commands
             {
                 throw new CommandException(CommandDispatcher.Format("Commands.File.PathTooLong", path), e);
             }
-            catch (Exception e) when (e is ArgumentException || e is NotSupportedException)
+            catch (ArgumentException e)
+            {
+                throw new CommandException(CommandDispatcher.Format("Commands.File.InvalidPath", path), e);
+            }
+            catch (NotSupportedException e)
             {
                 throw new CommandException(CommandDispatcher.Format("Commands.File.InvalidPath", path), e);
             }

@@ -17,7 +17,10 @@ namespace VelleRexConfiguration.TabItems
 
         private void Cancel_Click(object sender, RoutedEventArgs e)
         {
-            (this.DataContext as ProgramUpdate)?.OnLicenseCancelClicked();
+            if (this.DataContext is ProgramUpdate)
+            {
+                (this.DataContext as ProgramUpdate).OnLicenseCancelClicked();
+            }
         }
     }
 }

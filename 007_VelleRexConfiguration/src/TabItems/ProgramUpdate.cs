@@ -174,8 +174,7 @@ namespace VelleRexConfiguration.TabItems
                                     CultureInfo.CurrentCulture,
                                     this.localize["Program.Version"],
                                     localProgramVersion,
-                                    serverProgramVersion,
-                                    DateTime.UtcNow));
+                                    serverProgramVersion));
                             if (serverProgramVersion > localProgramVersion)
                             {
                                 for (int j = 0; j < webVersions.Length - 1; j++)

@@ -39,22 +39,34 @@ namespace VelleRexConfiguration.TabItems
 
         private void CommandsRadioGroup_CheckedIndexChanged(object sender, RoutedPropertyChangedEventArgs<int> e)
         {
-            (this.DataContext as TestTabModel)?.CommandIndex_Changed(sender, e);
+            if (this.DataContext is TestTabModel)
+            {
+                (this.DataContext as TestTabModel).CommandIndex_Changed(sender, e);
+            }
         }
 
         private void InputFileSearch_Click(object sender, RoutedEventArgs e)
         {
-            (this.DataContext as TestTabModel)?.InputFileSearch_Clicked(sender, e);
+            if (this.DataContext is TestTabModel)
+            {
+                (this.DataContext as TestTabModel).InputFileSearch_Clicked(sender, e);
+            }
         }
 
         private void OutputFileSearch_Click(object sender, RoutedEventArgs e)
         {
-            (this.DataContext as TestTabModel)?.OutputFileSearch_Clicked(sender, e);
+            if (this.DataContext is TestTabModel)
+            {
+                (this.DataContext as TestTabModel).OutputFileSearch_Clicked(sender, e);
+            }
         }
 
         private void TestExecute_Click(object sender, RoutedEventArgs e)
         {
-            (this.DataContext as TestTabModel)?.TestExecute_Clicked(sender, e);
+            if (this.DataContext is TestTabModel)
+            {
+                (this.DataContext as TestTabModel).TestExecute_Clicked(sender, e);
+            }
         }
     }
 }

@@ -25,7 +25,10 @@ namespace VelleRexConfiguration.TabItems
 
         private void UpdateExecute_Click(object sender, RoutedEventArgs e)
         {
-            (this.DataContext as UpdateTabModel)?.UpdateExecute_Clicked(sender, e);
+            if (this.DataContext is UpdateTabModel)
+            {
+                (this.DataContext as UpdateTabModel).UpdateExecute_Clicked(sender, e);
+            }
         }
     }
 }

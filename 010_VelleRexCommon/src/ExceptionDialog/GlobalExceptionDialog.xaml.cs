@@ -1,13 +1,11 @@
 /*
  * Modal dialog shown after an unexpected error: it names the log file and the dump file written for it
- * and opens either with the program the system associates with it (for the dump, its folder with the file
- * selected when no program is associated).
+ * and opens either with the program the system associates with it.
  */
 namespace VelleRexCommon.ExceptionDialog
 {
 	using System;
 	using System.Diagnostics;
-	using System.IO;
 	using System.Windows;
 
 	/// <summary>
@@ -71,27 +69,13 @@ namespace VelleRexCommon.ExceptionDialog
 
 		private void Open(string file)
 		{
-			if (string.IsNullOrEmpty(file) || !File.Exists(file))
-			{
-				MessageBox.Show(this, "The file " + file + " does not exist.", this.Title, MessageBoxButton.OK, MessageBoxImage.Exclamation);
-				return;
-			}
-
 			try
 			{
 				Process.Start(file);
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
-				try
-				{
-					// No program is associated with the file (a .dmp often): show it in its folder.
-					Process.Start("explorer.exe", "/select,\"" + file + "\"");
-				}
-				catch (Exception ex)
-				{
-					MessageBox.Show(this, ex.Message, this.Title, MessageBoxButton.OK, MessageBoxImage.Exclamation);
-				}
+				MessageBox.Show(this, ex.Message, this.Title, MessageBoxButton.OK, MessageBoxImage.Exclamation);
 			}
 		}
 	}
