@@ -7,8 +7,7 @@ namespace DalmeRex
 {
 	/// <summary>
 	/// Backups in the backup directory (Config.BackupDirectory): the full backups FullBackup&lt;yyyyMMddHHmmss&gt;.fdb that
-	/// Database.FullBackup writes, and copies of the XML files beside the database. Names in the backup directory are
-	/// built as Database.FullBackup builds them (directory + "\" + name).
+	/// Database.FullBackup writes, and copies of the XML files beside the database.
 	/// </summary>
 	public class Backup
 	{
@@ -34,7 +33,7 @@ namespace DalmeRex
 			{
 				if (File.GetLastWriteTime(file) > dateSince)
 				{
-					File.Copy(file, strDirectory + "\\" + Path.GetFileName(file), true);
+					File.Copy(file, Path.Combine(strDirectory, Path.GetFileName(file)), true);
 				}
 			}
 		}
@@ -103,7 +102,7 @@ namespace DalmeRex
 		/// </summary>
 		private List<string> FullBackups()
 		{
-			string strPrefix = new Config(m_database).BackupDirectory + "\\FullBackup";
+			string strPrefix = Path.Combine(new Config(m_database).BackupDirectory, "FullBackup");
 			string strFolder = Path.GetDirectoryName(strPrefix);
 			List<string> backups = new List<string>();
 			if (Directory.Exists(strFolder))

@@ -290,7 +290,7 @@ namespace DalmeRex
         {
             get
             {
-                string strDirectory = m_database.Directory + "\\Backup";
+                string strDirectory = System.IO.Path.Combine(m_database.Directory, "Backup");
                 return getValueMachine("Backup.Directory", strDirectory);
             }
             set

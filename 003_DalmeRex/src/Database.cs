@@ -618,8 +618,8 @@ namespace DalmeRex
                     backup.BackupXMLFiles(strBackupPath, dateLast);
 
                     // Backup Mdb File
-					strDBName = strBackupPath + "\\FullBackup" + time.ToString("yyyyMMddHHmmss") + ".mdb";
-					strDBNameSecure = strBackupPath + "\\FullBackup" + time.ToString("yyyyMMddHHmmss") + ".fdb";
+					strDBName = Path.Combine(strBackupPath, "FullBackup" + time.ToString("yyyyMMddHHmmss") + ".mdb");
+					strDBNameSecure = Path.Combine(strBackupPath, "FullBackup" + time.ToString("yyyyMMddHHmmss") + ".fdb");
 
 					// Test if backupfile already exists
 					if (File.Exists(strDBName) == true)

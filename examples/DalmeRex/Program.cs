@@ -62,8 +62,8 @@ class Program
         Console.WriteLine("deleted system " + third[1] + ": " + database.GetNumberOfRows("SYSTEM") + " systems, " + database.GetNumberOfRows("DeletedID") + " in DeletedID");
 
         database.FullBackup();
-        foreach (string backup in Directory.GetFiles(folder, "*.fdb"))
-            Console.WriteLine("backup file: " + Path.GetFileName(backup) + " (" + new FileInfo(backup).Length + " bytes)");
+        foreach (string backup in Directory.GetFiles(config.BackupDirectory, "*.fdb"))
+            Console.WriteLine("backup file: " + backup + " (" + new FileInfo(backup).Length + " bytes)");
         Console.WriteLine("backup necessary: " + database.BackupNecessary());
 
         Insert(systems, "Garage", "Bremen", "28195");

@@ -226,8 +226,9 @@ namespace DalmeRex.Tests
                 string backupDir = Path.Combine(db.Folder, "Backup");
                 config.BackupDirectory = backupDir;
                 File.WriteAllText(Path.Combine(db.Folder, "Protocol.xml"), "<Protocol/>");
+                Directory.CreateDirectory(backupDir);
                 for (int i = 1; i <= 3; i++)
-                    File.WriteAllText(backupDir + "\\FullBackup2001010100000" + i + ".fdb", "old");
+                    File.WriteAllText(Path.Combine(backupDir, "FullBackup2001010100000" + i + ".fdb"), "old");
                 int progress = 0;
                 db.Database.Progress += (sender, e) => progress = db.Database.GetProgress();
                 db.AddSystem("1");
@@ -237,8 +238,8 @@ namespace DalmeRex.Tests
                 Assert.Equal(new[] { "The backup is complete." }, boxes.Texts);
                 Assert.Equal(100, progress);
                 Assert.Equal(DateTime.Today, config.LastFullBackup.Date);
-                Assert.True(File.Exists(backupDir + "\\Protocol.xml"));
-                string[] backups = Directory.GetFiles(Path.GetDirectoryName(backupDir + "\\x")).Where(f => f.EndsWith(".fdb")).OrderBy(f => f).ToArray();
+                Assert.True(File.Exists(Path.Combine(backupDir, "Protocol.xml")));
+                string[] backups = Directory.GetFiles(backupDir).Where(f => f.EndsWith(".fdb")).OrderBy(f => f).ToArray();
                 Assert.Equal(3, backups.Length);
                 Assert.DoesNotContain(backups, f => f.EndsWith("01.fdb"));
                 Assert.False(File.Exists(backups[2].Replace(".fdb", ".mdb")));
@@ -268,8 +269,7 @@ namespace DalmeRex.Tests
             using (MessageBoxes boxes = new MessageBoxes())
             {
                 Config config = new Config(db.Database);
-                string backupDir = Path.Combine(db.Folder, "Backup");
-                config.BackupDirectory = backupDir;
+                string backupDir = Path.Combine(db.Folder, "Backup");    // the default
                 Assert.True(db.Database.BackupNecessary());
                 db.AddSystem("1");
                 db.Database.FullBackup();
@@ -279,7 +279,7 @@ namespace DalmeRex.Tests
                 File.SetLastWriteTime(Path.Combine(db.Folder, "Measurement.xml"), DateTime.Now.AddMinutes(1));
                 config.LastIncrementalBackup = DateTime.Now.AddHours(-1);
                 db.Database.IncrementalBackup();
-                Assert.True(File.Exists(backupDir + "\\Measurement.xml"));
+                Assert.True(File.Exists(Path.Combine(backupDir, "Measurement.xml")));
                 Assert.True(config.LastIncrementalBackup > DateTime.Now.AddMinutes(-1));
 
                 db.AddSystem("2");
