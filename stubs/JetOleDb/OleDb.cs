@@ -23,10 +23,10 @@ namespace System.Data.OleDb
         /// <summary>Jet reads a date or number typed as text in the user's locale.</summary>
         internal override CultureInfo DateCulture { get { return CultureInfo.CurrentCulture; } }
 
-        /// <summary>Jet's #month/day/year# literals, compared as dates.</summary>
+        /// <summary>Jet's #month/day/year# literals, compared as dates (a '#' inside a quoted text is text).</summary>
         internal override string Translate(string sql)
         {
-            sql = Regex.Replace(sql, @"([\w.]+)\s*(<=|>=|<>|<|>|=)\s*#([^#']+)#", "JETDATE($1) $2 JETDATELITERAL('$3')");
+            sql = ReplaceOutsideTexts(sql, @"(?<![\w.])([\w.]+)\s*(<=|>=|<>|<|>|=)\s*#([^#']+)#", "JETDATE($1) $2 JETDATELITERAL('$3')");
             return base.Translate(sql);
         }
 

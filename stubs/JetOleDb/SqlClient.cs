@@ -35,7 +35,7 @@ namespace System.Data.SqlClient
         /// <summary>SQL Server compares a date column with a 'month/day/year' text as dates.</summary>
         internal override string Translate(string sql)
         {
-            sql = Regex.Replace(sql, @"([\w.]+)\s*(<=|>=|<|>)\s*'(\d{1,2}/\d{1,2}/\d{4}[^']*)'", "SQLSERVERDATE($1) $2 JETDATELITERAL('$3')");
+            sql = ReplaceOutsideTexts(sql, @"(?<![\w.])([\w.]+)\s*(<=|>=|<|>)\s*'(\d{1,2}/\d{1,2}/\d{4}[^']*)'", "SQLSERVERDATE($1) $2 JETDATELITERAL('$3')");
             return base.Translate(sql);
         }
 

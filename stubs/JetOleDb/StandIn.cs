@@ -47,6 +47,15 @@ namespace JetOleDb
             return sql;
         }
 
+        /// <summary>Replaces the pattern's matches outside quoted texts ('...', with '' inside), which stay as they are.</summary>
+        internal static string ReplaceOutsideTexts(string sql, string pattern, string replacement)
+        {
+            return Regex.Replace(sql, "'[^']*(?:''[^']*)*'|" + pattern, delegate(Match match)
+            {
+                return match.Value.StartsWith("'") ? match.Value : match.Result(replacement);
+            });
+        }
+
         protected string Setting(string key)
         {
             DbConnectionStringBuilder builder = new DbConnectionStringBuilder();

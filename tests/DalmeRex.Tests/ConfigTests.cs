@@ -1,6 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using DalmeRex;
@@ -27,8 +29,10 @@ namespace DalmeRex.Tests
                 Assert.Equal("it's me", config.getValueMachine("Greeting", "default"));
                 Assert.Equal(2, (int)db.Scalar("SELECT COUNT(*) FROM CONFIG WHERE ConfigKey LIKE @p0", "%Greeting"));
 
-                string text = new string('x', 3000);
+                string text = string.Concat(Enumerable.Repeat("0123456789ABCDEF", 320));    // 5,120 hex characters
+                Stopwatch watch = Stopwatch.StartNew();
                 Assert.Equal(0, config.setValueLong("Notes", text));
+                Assert.InRange(watch.ElapsedMilliseconds, 0, 2000);
                 Assert.Equal(text, config.getValueLong("Notes", ""));
                 Assert.Equal(text, config.getValueLongMachine("Notes", ""));
                 Assert.Equal(0, config.setValueLong("Serials", "0123"));    // a long value is text, even where it looks like a number

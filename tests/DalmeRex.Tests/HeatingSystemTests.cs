@@ -26,11 +26,13 @@ namespace DalmeRex.Tests
                 FieldList change = new FieldList();
                 change.AddField("SystemID", id);
                 change.AddField("City", "Bern");
+                change.AddField("Remark", "Düse = #3# links");    // a '#' in a text is text
                 change.AddField("InstallDate", "");
                 change.AddField("MaintenanceInterval", "");
                 Assert.True(systems.Update(change));
                 details = systems.GetSystemDetails(id, true);
                 Assert.Equal("Bern", details.GetField("City"));
+                Assert.Equal("Düse = #3# links", details.GetField("Remark"));
                 Assert.Equal(DateTime.Today.ToString("G", CultureInfo.InvariantCulture), details.GetField("InstallDate"));
                 Assert.Equal("0", details.GetField("MaintenanceInterval"));
 
