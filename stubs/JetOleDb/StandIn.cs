@@ -463,6 +463,8 @@ namespace JetOleDb
                 SqliteFunction.RegisterFunction(typeof(StoredDate));
                 SqliteFunction.RegisterFunction(typeof(LiteralDate));
                 SqliteFunction.RegisterFunction(typeof(SqlServerDate));
+                SqliteFunction.RegisterFunction(typeof(NoCase));
+                SqliteFunction.RegisterFunction(typeof(Like));
                 s_registered = true;
             }
         }
@@ -471,6 +473,30 @@ namespace JetOleDb
         internal static string Sortable(DateTime date)
         {
             return date.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>The text columns' collation: equal regardless of case for all letters (SQLite's own folds A-Z only).</summary>
+        [SqliteFunction(Name = "NOCASE", FuncType = FunctionType.Collation)]
+        private class NoCase : SqliteFunction
+        {
+            public override int Compare(string param1, string param2)
+            {
+                return string.Compare(param1, param2, StringComparison.OrdinalIgnoreCase);
+            }
+        }
+
+        /// <summary>X LIKE pattern (called as like(pattern, X)): % and _ as wildcards, regardless of case for all letters.</summary>
+        [SqliteFunction(Name = "LIKE", Arguments = 2, FuncType = FunctionType.Scalar)]
+        private class Like : SqliteFunction
+        {
+            public override object Invoke(object[] args)
+            {
+                if (args[0] is DBNull || args[1] is DBNull)
+                    return DBNull.Value;
+                string pattern = Regex.Escape(System.Convert.ToString(args[0], CultureInfo.InvariantCulture)).Replace("%", ".*").Replace("_", ".");
+                string text = System.Convert.ToString(args[1], CultureInfo.InvariantCulture);
+                return Regex.IsMatch(text, @"\A" + pattern + @"\z", RegexOptions.IgnoreCase | RegexOptions.CultureInvariant | RegexOptions.Singleline) ? 1L : 0L;
+            }
         }
 
         [SqliteFunction(Name = "UCASE", Arguments = 1, FuncType = FunctionType.Scalar)]

@@ -123,6 +123,9 @@ namespace DalmeRex.Tests
                 Assert.Equal("", search("ber", false, false));
                 Assert.Equal("Bern", search("bern", true, false));
                 Assert.Equal("O'Berlin", search("O'*", false, false));
+                db.AddSystem("5", "Öhringen");
+                Assert.Equal("Öhringen", search("öhringen", true, false));
+                Assert.Equal("Öhringen", search("öh*", false, false));
             }
         }
 
