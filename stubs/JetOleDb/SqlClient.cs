@@ -1,7 +1,8 @@
 // Stand-in for a SQL Server instance reached through System.Data.SqlClient (no server can be had here): the types
 // Database.ConnectSQL, CreateSQLServerDatabase and HeatingSystem.Insert name, compiled into DalmeRex so that they shadow
 // System.Data's. "Data Source=server\instance" is a folder under the temp directory, each "Initial Catalog" one SQLite
-// file in it (see StandIn.cs); CREATE DATABASE [name] on master creates that file. A duplicate key is error 2627.
+// file in it (see StandIn.cs); CREATE DATABASE [name] on master creates that file, which gets DalmeRex's SQL Server
+// layout (SchemaSQLServer.sql) when it is first opened. A duplicate key is error 2627.
 using System.Data.Common;
 using System.Globalization;
 using System.IO;
@@ -28,6 +29,9 @@ namespace System.Data.SqlClient
         }
 
         protected override string FileName { get { return Path.Combine(ServerFolder, Catalog + ".sqlite"); } }
+
+        /// <summary>A new catalogue starts with DalmeRex's current layout for SQL Server.</summary>
+        protected override string SchemaResource { get { return "DalmeRex.SchemaSQLServer.sql"; } }
 
         /// <summary>SQL Server reads text dates as US dates.</summary>
         internal override CultureInfo DateCulture { get { return CultureInfo.InvariantCulture; } }

@@ -1,8 +1,9 @@
 // Stand-in: the engine behind the Jet (System.Data.OleDb, Microsoft.Jet.OLEDB.4.0) and SQL Server (System.Data.SqlClient)
 // stand-ins, neither of which can be had here. Compiled into DalmeRex; keeps each database in one SQLite file through
 // Mono.Data.Sqlite (Debian libmono-sqlite4.0-cil) and does what those engines do for DalmeRex's own SQL: UCASE and INT,
-// #date# literals, COUNT(*) as Int32, the DBTYPE_* type names, case-insensitive text, dates read as the engine reads them.
-// A database file without tables gets DalmeRex's schema (Schema.sql).
+// #date# literals, COUNT(*) as Int32, the DBTYPE_* type names, case-insensitive text (compared and LIKE, all letters), dates
+// read as the engine reads them. A database file without tables gets DalmeRex's schema (Schema.sql; SQL Server: see
+// SqlClient.cs).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -33,6 +34,9 @@ namespace JetOleDb
         /// <summary>The SQLite file that holds the database.</summary>
         protected abstract string FileName { get; }
 
+        /// <summary>DalmeRex's resource that a database file without tables gets.</summary>
+        protected virtual string SchemaResource { get { return "DalmeRex.Schema.sql"; } }
+
         internal abstract DbException Wrap(SqliteException e);
 
         internal virtual string Translate(string sql)
@@ -42,7 +46,7 @@ namespace JetOleDb
             if (Regex.IsMatch(sql, @"^\s*(CREATE|ALTER)\s+TABLE", RegexOptions.IgnoreCase))
             {
                 sql = Regex.Replace(sql, @"\bmemo(?=\s*(,|\)|$))", "longtext", RegexOptions.IgnoreCase);
-                sql = Regex.Replace(sql, @"\b(n?varchar\s*\(\s*\d+\s*\)|longtext)(?=\s*(,|\)|$))", "$1 COLLATE NOCASE", RegexOptions.IgnoreCase);
+                sql = Regex.Replace(sql, @"\b(n?varchar\s*\(\s*\d+\s*\)|longtext|ntext)(?=\s*(,|\)|$))", "$1 COLLATE NOCASE", RegexOptions.IgnoreCase);
             }
             return sql;
         }
@@ -116,7 +120,7 @@ namespace JetOleDb
                     return;
             }
             string schema;
-            using (Stream stream = typeof(StandInConnection).Assembly.GetManifestResourceStream("DalmeRex.Schema.sql"))
+            using (Stream stream = typeof(StandInConnection).Assembly.GetManifestResourceStream(SchemaResource))
             using (StreamReader reader = new StreamReader(stream))
                 schema = reader.ReadToEnd();
             foreach (string statement in Regex.Replace(schema, "--[^\n]*", "").Split(';'))

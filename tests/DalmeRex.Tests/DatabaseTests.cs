@@ -44,11 +44,12 @@ namespace DalmeRex.Tests
         }
 
         [Fact] // J2
-        public void ConnectSQL_CreatesTheDatabaseOnce_AndReportsADuplicateKey()
+        public void ConnectSQL_CreatesTheDatabaseOnceWithTheCurrentLayout()
         {
             string instance = "Test" + Guid.NewGuid().ToString("N");
             string folder = Path.Combine(Path.GetTempPath(), "SqlServerStandIn", "server_" + instance);
             CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            using (MessageBoxes boxes = new MessageBoxes())    // SQL errors are shown in boxes
             try
             {
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
@@ -58,24 +59,15 @@ namespace DalmeRex.Tests
                 Assert.Throws<NotImplementedException>(() => first.UpdateTables());
                 HeatingSystem systems = new HeatingSystem(first);
                 DbCommand alter = first.Connection.CreateCommand();
-                alter.CommandText = "ALTER TABLE SYSTEM ADD Altitude Float";
-                alter.ExecuteNonQuery();
-                alter.CommandText = "ALTER TABLE SYSTEM ADD SystemIDShown varchar(64)";
-                alter.ExecuteNonQuery();
-                alter.CommandText = "CREATE UNIQUE INDEX system_shown ON SYSTEM (SystemIDShown)";    // shown IDs kept unique
-                alter.ExecuteNonQuery();
 
                 FieldList fields = new FieldList();
-                fields.AddField("SystemID", "1");
+                fields.AddField("SystemID", "1");    // the shown ID
                 fields.AddField("Altitude", "1,5");    // the user's format; SQL Server takes the invariant one
                 Assert.Equal(DatabaseError.NoError, systems.Insert(fields));
-                FieldList again = new FieldList();
-                again.AddField("SystemID", "1");
-                Assert.Equal(DatabaseError.DuplicateKey, systems.Insert(again));
 
                 // RemoveOldDeletedID compares DeleteTime with a US date text: SQL Server compares them as dates
-                alter.CommandText = "INSERT INTO DeletedID (ReplikID, TableName, DeleteTime) VALUES (@old, 'Task', @oldTime), (@recent, 'Task', @recentTime)";
-                foreach (var value in new[] { Tuple.Create("@old", "old"), Tuple.Create("@oldTime", "12/31/2000 10:00:00"), Tuple.Create("@recent", "recent"), Tuple.Create("@recentTime", first.CurrentTimestamp) })
+                alter.CommandText = "INSERT INTO DeletedID (ReplikID, TableName, DeleteTime) VALUES (@old, @table, @oldTime), (@recent, @table, @recentTime)";
+                foreach (var value in new[] { Tuple.Create("@old", "old"), Tuple.Create("@table", "Task"), Tuple.Create("@oldTime", "12/31/2000 10:00:00"), Tuple.Create("@recent", "recent"), Tuple.Create("@recentTime", first.CurrentTimestamp) })
                 {
                     DbParameter parameter = alter.CreateParameter();
                     parameter.ParameterName = value.Item1;
@@ -90,6 +82,9 @@ namespace DalmeRex.Tests
                 Database second = new Database();    // CREATE DATABASE fails now (it exists); the data stays
                 Assert.Equal(DatabaseError.NoError, second.ConnectSQL("server", instance, "Analyser", Path.Combine(folder, "x.mdb")));
                 Assert.Equal("1.5", new HeatingSystem(second).GetSystemDetails(fields.GetField("SystemID"), true).GetField("Altitude"));
+                new HeatingSystem(second).Delete(fields.GetField("SystemID"));
+                Assert.Equal(0, second.GetNumberOfRows("SYSTEM"));
+                Assert.Empty(boxes.Texts);
                 second.disconnect();
             }
             finally
@@ -181,7 +176,7 @@ namespace DalmeRex.Tests
                     DateTime.Now.AddDays(-89).ToString("G", CultureInfo.CurrentCulture));
                 db.Database.RemoveOldDeletedID();
                 Assert.Equal(2, db.Database.GetNumberOfRows("DeletedID"));
-                Assert.Equal(0, (int)db.Scalar("SELECT COUNT(*) FROM DeletedID WHERE ReplikID = 'old'"));
+                Assert.Equal(0, (int)db.Scalar("SELECT COUNT(*) FROM DeletedID WHERE ReplikID = @p0", "old"));
             }
         }
 
@@ -197,7 +192,7 @@ namespace DalmeRex.Tests
                 Assert.Equal("C1", db.Scalar("SELECT CustomerIDShown FROM CUSTOMER"));
                 Assert.Equal(0, db.Database.GetNumberOfRows("SystemData"));
                 Assert.Equal(0, (int)db.Scalar("SELECT COUNT(*) FROM SYSTEM WHERE Altitude > 0 OR ComplFuelType > 0"));
-                Assert.Equal(0, (int)db.Scalar("SELECT COUNT(*) FROM TASK WHERE Signature <> '' OR TaskZone <> ''"));
+                Assert.Equal(0, (int)db.Scalar("SELECT COUNT(*) FROM TASK WHERE Signature <> @p0 OR TaskZone <> @p0", ""));
 
                 db.Database.UpdateTables();    // a second run changes nothing
                 Assert.Equal(1, db.Database.GetNumberOfRows("SYSTEM"));

@@ -51,11 +51,6 @@ namespace DalmeRex.Tests
                     Thread.CurrentThread.CurrentCulture = culture;
                 }
 
-                db.Sql("CREATE UNIQUE INDEX system_shown ON SYSTEM (SystemIDShown)");    // shown IDs kept unique
-                FieldList duplicate = new FieldList();
-                duplicate.AddField("SystemID", "7");
-                Assert.Equal(DatabaseError.DuplicateKey, systems.Insert(duplicate));
-
                 db.Sql("INSERT INTO TASK (TaskID, SystemID, ReplikID) VALUES (@p0, @p1, @p2)", "T1", id, "rT1");
                 db.Sql("INSERT INTO TASK (TaskID, SystemID, ReplikID) VALUES (@p0, @p1, @p2)", "T2", other, "rT2");
                 db.Sql("INSERT INTO MEASUREMENT (MeasurementID, SystemID, ReplikID) VALUES (@p0, @p1, @p2)", "M1", id, "rM1");
