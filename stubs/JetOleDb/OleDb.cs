@@ -38,7 +38,7 @@ namespace System.Data.OleDb
         internal override DbException Wrap(SqliteException e)
         {
             string state = e.ErrorCode == SQLiteErrorCode.Constraint && e.Message.Contains("UNIQUE") ? "3022" : ((int)e.ErrorCode).ToString(CultureInfo.InvariantCulture);
-            return new OleDbException(e.Message, new OleDbError(e.Message, state), e);
+            return new OleDbException(e.Message, new OleDbError(state), e);
         }
     }
 
@@ -55,13 +55,10 @@ namespace System.Data.OleDb
 
     public class OleDbError
     {
-        internal OleDbError(string message, string sqlState)
+        internal OleDbError(string sqlState)
         {
-            Message = message;
             SQLState = sqlState;
         }
-
-        public string Message { get; private set; }
 
         /// <summary>Jet's error number as text, e.g. "3022" for a duplicate key.</summary>
         public string SQLState { get; private set; }

@@ -103,14 +103,12 @@ namespace System.Data.SqlClient
 
     public class SqlError
     {
-        internal SqlError(int number, string message)
+        internal SqlError(int number)
         {
             Number = number;
-            Message = message;
         }
 
         public int Number { get; private set; }
-        public string Message { get; private set; }
     }
 
     public class SqlErrorCollection
@@ -129,7 +127,7 @@ namespace System.Data.SqlClient
     {
         internal SqlException(string message, int number, Exception inner) : base(message, inner)
         {
-            Errors = new SqlErrorCollection(new SqlError(number, message));
+            Errors = new SqlErrorCollection(new SqlError(number));
         }
 
         public SqlErrorCollection Errors { get; private set; }
