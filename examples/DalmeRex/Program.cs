@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -39,10 +38,6 @@ class Program
         config.IsSystemIDNumeric = true;
         Console.WriteLine("settings: OwnerCompany=" + config.OwnerCompany + ", Example.Greeting=" + config.getValue("Example.Greeting", "")
             + ", System.IsNumeric=" + config.IsSystemIDNumeric + ", LastFullBackup=" + config.LastFullBackup.ToString("yyyy-MM-dd"));
-        string serials = string.Concat(Enumerable.Repeat("0123456789ABCDEF", 25000));    // a long setting: 400,000 hex characters
-        Stopwatch watch = Stopwatch.StartNew();
-        config.setValueLongMachine("Example.Serials", serials);
-        Console.WriteLine("long setting: " + (config.getValueLongMachine("Example.Serials", "") == serials) + ", " + serials.Length + " characters in " + watch.ElapsedMilliseconds + " ms");
 
         HeatingSystem systems = new HeatingSystem(database);
         string[] first = Insert(systems, "Boiler room", "Berlin", "10115");
