@@ -44,12 +44,13 @@ namespace ZenlaLix.Tests
         {
             using (TextEnterDialog dialog = new TextEnterDialog("Rename", "Enter the new name.", "Old name"))
             {
-                dialog.Shown += delegate
+                // typed where the dialog has put the focus, as the keyboard types
+                Ui.WhenOpen(f => f == dialog, f =>
                 {
                     Assert.Equal("Enter the new name.", Ui.Find<TInfoBox>(dialog).Single().Text);
-                    Ui.Find<TTextBox>(dialog).Single().Text = "New name";
+                    Ui.Type(dialog.ActiveControl, "New name");
                     Ui.Button(dialog, "OK").PerformClick();
-                };
+                });
                 Assert.Equal(DialogResult.OK, dialog.ShowDialog());
                 Assert.Equal("New name", dialog.TextEntered);
             }
