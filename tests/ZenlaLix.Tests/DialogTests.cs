@@ -114,8 +114,12 @@ namespace ZenlaLix.Tests
                 dialog.Shown += delegate
                 {
                     TextBox zip = Ui.Find<TextBox>(dialog).Single();
+                    TDataList list = Ui.Find<TDataList>(dialog).Single();
+                    // a click on the City header leaves the list in ZIP order
+                    typeof(ListView).GetMethod("OnColumnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(list, new object[] { new ColumnClickEventArgs(1) });
                     zip.Text = "5066";
-                    Assert.Equal("Köln", Ui.Find<TDataList>(dialog).Single().SelectedItems[0].SubItems[1].Text);
+                    Assert.Equal("Köln", list.SelectedItems[0].SubItems[1].Text);
                     zip.Text = "80";
                     Ui.Button(dialog, "OK").PerformClick();
                 };

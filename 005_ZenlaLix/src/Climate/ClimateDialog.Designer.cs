@@ -44,6 +44,8 @@ namespace ZenlaLix.Climate
 			m_listCities = new TDataList();
 			m_listCities.Location = new Point(10, 40);
 			m_listCities.Size = new Size(480, 240);
+			// OnZIPChanged relies on the list staying in ZIP order.
+			m_listCities.HeaderStyle = ColumnHeaderStyle.Nonclickable;
 			m_listCities.AddColumn(rm, "Column.ZIP.Text", "ZIP", 70, "ZIP", TColumnOrder.alphanumeric);
 			m_listCities.AddColumn(rm, "Column.City.Text", "City", 150, "City", TColumnOrder.alphanumeric);
 			m_listCities.AddColumn(rm, "Column.MinTemp.Text", "MinTemp", 100, "MinTemp", TColumnOrder.numeric);

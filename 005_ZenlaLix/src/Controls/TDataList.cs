@@ -7,9 +7,10 @@ using Obbera.Base;
 namespace ZenlaLix.Controls
 {
     /// <summary>
-    /// List of data rows in columns (a ListView in details view). A click on a column header sorts
-    /// by that column in its TColumnOrder, a change of selection raises SelectionChanged with the
-    /// selected row (table column → text), and AdaptColumns lets the user choose the columns shown.
+    /// List of data rows in columns (a ListView in details view). A click on a clickable column
+    /// header sorts by that column in its TColumnOrder, a change of selection raises
+    /// SelectionChanged with the selected row (table column → text), and AdaptColumns lets the
+    /// user choose the columns shown.
     /// </summary>
     public class TDataList : ListView
     {
@@ -98,6 +99,9 @@ namespace ZenlaLix.Controls
         protected override void OnColumnClick(ColumnClickEventArgs e)
         {
             base.OnColumnClick(e);
+            // Mono raises ColumnClick for a non-clickable header too.
+            if (HeaderStyle != ColumnHeaderStyle.Clickable)
+                return;
             TColumnOrder order = e.Column < m_columns.Count ? m_columns[e.Column].ColumnOrder : TColumnOrder.alphanumeric;
             ListViewItemSorter = new TDataListItemComparer(e.Column, order);
             Sort();
