@@ -76,9 +76,7 @@ namespace Infragistics.Win.UltraWinTabControl
         public UltraTab Tab { get; }
     }
 
-    public delegate void SelectedTabChangedEventHandler(object sender, SelectedTabChangedEventArgs e);
-
-    /// <summary>The tabs of a strip, in order, found by index or key.</summary>
+    /// <summary>The tabs of a strip, in order, found by key.</summary>
     public class Tabs
     {
         private readonly UltraTabStripControl m_owner;
@@ -92,11 +90,6 @@ namespace Infragistics.Win.UltraWinTabControl
         public int Count
         {
             get { return m_tabs.Count; }
-        }
-
-        public UltraTab this[int index]
-        {
-            get { return m_tabs[index]; }
         }
 
         public UltraTab this[string key]
@@ -137,8 +130,6 @@ namespace Infragistics.Win.UltraWinTabControl
             ShowToolTips = true;
         }
 
-        public event SelectedTabChangedEventHandler SelectedTabChanged;
-
         public Tabs Tabs { get; }
 
         public ViewStyle ViewStyle { get; set; }
@@ -167,7 +158,6 @@ namespace Infragistics.Win.UltraWinTabControl
 
         protected virtual void OnSelectedTabChanged(SelectedTabChangedEventArgs e)
         {
-            SelectedTabChanged?.Invoke(this, e);
         }
     }
 

@@ -78,13 +78,13 @@ namespace Infragistics.Win
 
 namespace Infragistics.Win.Misc
 {
-    /// <summary>A button whose background is drawn as the gradient of its Appearance.</summary>
+    /// <summary>A button whose background is its Appearance's BackColor.</summary>
     public class UltraButton : Button
     {
         public UltraButton()
         {
             Appearance = new Appearance();
-            Appearance.Changed += delegate { Invalidate(); };
+            Appearance.Changed += delegate { BackColor = Appearance.BackColor; };
         }
 
         public Appearance Appearance { get; }
@@ -92,20 +92,6 @@ namespace Infragistics.Win.Misc
         public DefaultableBoolean UseHotTracking { get; set; }
 
         public UIElementButtonStyle ButtonStyle { get; set; }
-
-        protected override void OnPaint(PaintEventArgs e)
-        {
-            base.OnPaint(e);
-            if (Appearance.BackColor.IsEmpty || Width < 3 || Height < 3)
-                return;
-            Color end = Appearance.BackColor2.IsEmpty ? Appearance.BackColor : Appearance.BackColor2;
-            Rectangle inner = new Rectangle(1, 1, Width - 2, Height - 2);
-            using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(inner, Appearance.BackColor, end, 90f))
-                e.Graphics.FillRectangle(brush, inner);
-            ControlPaint.DrawBorder(e.Graphics, ClientRectangle, Office2007ColorTable.Colors.ButtonBorderColor, ButtonBorderStyle.Solid);
-            TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText,
-                TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
-        }
     }
 }
 

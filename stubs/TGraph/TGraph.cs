@@ -1,5 +1,5 @@
-// Stand-in for the graph renderer, which is not part of these sources: it holds the curves with
-// the preferred settings per position and draws each as plain lines in its own Y range.
+// Stand-in for the graph renderer, which is not part of these sources: it holds the curves, gives
+// each position its default settings and draws each curve as plain lines in its own Y range.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -27,8 +27,6 @@ namespace ZenlaLix.Graph
             Color.Blue, Color.Red, Color.Green, Color.DarkOrange, Color.Purple, Color.Brown, Color.Teal, Color.Black
         };
 
-        private readonly Dictionary<int, Prefered> m_prefered = new Dictionary<int, Prefered>();
-
         public TGraph()
         {
             Items = new TGraphItems(this);
@@ -39,26 +37,11 @@ namespace ZenlaLix.Graph
         /// <summary>The curves, drawn in this order.</summary>
         public TGraphItems Items { get; }
 
-        /// <summary>
-        /// Sets what a curve added at the 1-based <paramref name="position"/> takes; NaN for min or
-        /// max means no fixed range.
-        /// </summary>
-        public void SetPrefered(int position, string unit, string legend, int curve, Color color, int scale, double min, double max)
-        {
-            m_prefered[position] = new Prefered
-            {
-                Unit = unit, Legend = legend, Curve = curve, Color = color, Scale = scale, Min = min, Max = max
-            };
-        }
-
+        /// <summary>What a curve added at the 1-based <paramref name="position"/> takes: no fixed range.</summary>
         private Prefered Get(int position)
         {
-            Prefered prefered;
-            if (!m_prefered.TryGetValue(position, out prefered))
-            {
-                prefered = new Prefered { Curve = position - 1 };
-                prefered.Color = s_palette[Math.Abs(position - 1) % s_palette.Length];
-            }
+            Prefered prefered = new Prefered { Curve = position - 1 };
+            prefered.Color = s_palette[Math.Abs(position - 1) % s_palette.Length];
             return prefered;
         }
 

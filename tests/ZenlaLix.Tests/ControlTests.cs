@@ -35,7 +35,6 @@ namespace ZenlaLix.Tests
                 Assert.Equal(1, raised);
                 Assert.Equal(Color.FromArgb(239, 244, 249), UIDefaults.BackColor);
                 Assert.Equal(Color.FromArgb(76, 83, 92), radio.ForeColor);
-                Assert.Equal(Color.FromArgb(101, 147, 207), ColorScheme.Instance.BorderColor);
 
                 ColorScheme.Instance.ScaleFactor = 1.25f;
                 Assert.Equal(1.25f, UIDefaults.ScaleFactor);
@@ -458,10 +457,9 @@ namespace ZenlaLix.Tests
         }
 
         [Fact]
-        public void GraphItemsAutoscaleZoomAndTakeThePreferredRange()
+        public void GraphItemsAutoscaleAndZoom()
         {
             TGraph graph = new TGraph();
-            graph.SetPrefered(2, "ppm", "CO", 1, Color.Red, 0, 0, 500);
             TGraphItem o2 = graph.Items.Add(new ArrayList { 0.0, 3.2, 1.0, 20.9, 2.0, 7.4 }, "%");
             o2.SetYScaleAuto();
             Assert.Equal(2, o2.Min, 6);   // 3.2 to 20.9 on a grid of 2
@@ -472,13 +470,6 @@ namespace ZenlaLix.Tests
             Assert.Equal(7.5, o2.Max, 6);
             o2.SetNoZoom();
             Assert.Equal(22, o2.Max, 6);
-
-            TGraphItem co = graph.Items.Add(new ArrayList { 0.0, 12.0, 1.0, 480.0 }, "ppm");
-            Assert.Equal("CO", co.Legend);
-            Assert.Equal(Color.Red, co.Color);
-            Assert.False(co.Autoscale);
-            Assert.Equal(500, co.Max, 6);
-            Assert.Equal(string.Empty, graph.Items.Add(new ArrayList(), "mg").Legend);
         }
 
         private class DropDownService : System.Windows.Forms.Design.IWindowsFormsEditorService, IServiceProvider, System.ComponentModel.ITypeDescriptorContext

@@ -32,11 +32,6 @@ namespace ZenlaLix.Tests
             timer.Start();
         }
 
-        public static void WhenOpen<T>(Action<T> act) where T : Form
-        {
-            WhenOpen(f => f is T, f => act((T)f));
-        }
-
         /// <summary>Answers the next message box with the button of that caption; keeps its text.</summary>
         public static void AnswerMessageBox(string button, Action<string> text = null)
         {

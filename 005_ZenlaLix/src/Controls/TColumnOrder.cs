@@ -11,8 +11,6 @@ namespace ZenlaLix.Controls
     /// <summary>How a data list column shows a date value.</summary>
     public enum TDateFormat
     {
-        noDate,
-        date,
-        dateTime
+        noDate
     }
 }

@@ -31,14 +31,13 @@ namespace ZenlaLix.Controls
         /// <summary>
         /// Adds a column whose header text is <paramref name="columnName"/> as <paramref name="rm"/>
         /// holds it (the name itself without rm); its cells show the row's field
-        /// <paramref name="tableColumn"/>, replaced by its entry in <paramref name="translateList"/>
-        /// where there is one, and formatted as <paramref name="dateFormat"/> says.
+        /// <paramref name="tableColumn"/>.
         /// </summary>
         public void AddColumn(ResourceManager rm, string columnName, string addName, int width, string tableColumn,
-            TColumnOrder columnOrder, FieldList translateList = null, TDateFormat dateFormat = TDateFormat.noDate)
+            TColumnOrder columnOrder)
         {
             TDataListColumn column = new TDataListColumn(m_columns.Count, rm, columnName, addName, width, tableColumn,
-                columnOrder, translateList, dateFormat);
+                columnOrder, null, TDateFormat.noDate);
             m_columns.Add(column);
             string text = rm == null ? columnName : Localize.GetText(rm, columnName);
             Columns.Add(addName, text, width);
@@ -50,23 +49,13 @@ namespace ZenlaLix.Controls
             ListViewItem item = null;
             foreach (TDataListColumn column in m_columns)
             {
-                string text = CellText(column, row.GetField(column.TableColumn));
+                string text = row.GetField(column.TableColumn);
                 if (item == null)
                     item = new ListViewItem(text);
                 else
                     item.SubItems.Add(text);
             }
             return Items.Add(item ?? new ListViewItem());
-        }
-
-        private static string CellText(TDataListColumn column, string value)
-        {
-            if (column.TranslateList != null && column.TranslateList.IsAvailable(value))
-                value = column.TranslateList.GetField(value);
-            DateTime date;
-            if (column.DateFormat != TDateFormat.noDate && DateTime.TryParse(value, out date))
-                value = column.DateFormat == TDateFormat.date ? date.ToShortDateString() : date.ToString("g");
-            return value;
         }
 
         /// <summary>

@@ -21,7 +21,6 @@ namespace ZenlaLix.Controls
         }
 
         private readonly List<Line> m_lines = new List<Line>();
-        private readonly ToolTip m_toolTip = new ToolTip();
 
         public TEntryMask()
         {
@@ -42,8 +41,7 @@ namespace ZenlaLix.Controls
 
         /// <summary>
         /// Adds a line with a label of <paramref name="labelWidth"/> and a checkbox, stored under
-        /// <paramref name="key"/>; <paramref name="help"/> becomes its tooltip, and a read-only line
-        /// can't be changed.
+        /// <paramref name="key"/>; <paramref name="help"/> and <paramref name="readOnly"/> are not used.
         /// </summary>
         public CheckBox AddLineCheckBox(string key, string text, int labelWidth, string help, bool readOnly)
         {
@@ -56,13 +54,7 @@ namespace ZenlaLix.Controls
             CheckBox checkBox = new TCheckBox();
             checkBox.Location = new System.Drawing.Point(labelWidth + 5, top);
             checkBox.Width = EntryWidth;
-            checkBox.Enabled = !readOnly;
             Controls.Add(checkBox);
-            if (help != null)
-            {
-                m_toolTip.SetToolTip(label, help);
-                m_toolTip.SetToolTip(checkBox, help);
-            }
 
             m_lines.Add(new Line { Key = key, CheckBox = checkBox });
             Width = Math.Max(Width, checkBox.Right);
@@ -70,7 +62,7 @@ namespace ZenlaLix.Controls
             return checkBox;
         }
 
-        /// <summary>Ticks each line whose field is "1" or "true"; lines without a field stay.</summary>
+        /// <summary>Ticks each line whose field is "1"; lines without a field stay.</summary>
         public void Fill(FieldList fields)
         {
             foreach (Line line in m_lines)
@@ -78,7 +70,7 @@ namespace ZenlaLix.Controls
                 if (!fields.IsAvailable(line.Key))
                     continue;
                 string value = fields.GetField(line.Key).Trim();
-                line.CheckBox.Checked = value == "1" || string.Equals(value, "true", StringComparison.OrdinalIgnoreCase);
+                line.CheckBox.Checked = value == "1";
             }
         }
 

@@ -36,10 +36,10 @@ namespace ZenlaLix.Errors
             return TMessageBox.Show(GetText(rm, number), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
         }
 
-        public static string GetText(ResourceManager rm, int number)
+        private static string GetText(ResourceManager rm, int number)
         {
             string key = number.ToString();
-            string text = rm == null ? key : Localize.GetText(rm, key);
+            string text = Localize.GetText(rm, key);
             return text == key ? "Error " + key : text;
         }
     }

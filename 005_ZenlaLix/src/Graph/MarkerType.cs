@@ -3,10 +3,7 @@ namespace ZenlaLix.Graph
     /// <summary>Marker drawn at each point of a curve.</summary>
     public enum MarkerType
     {
-        None,
-        Square,
-        Circle,
-        Cross
+        None
     }
 
     /// <summary>GDI pen styles (CreatePen).</summary>
