@@ -1,9 +1,9 @@
 /*
  * Holds the entries of a favourites bar and the data for a click on one of them. Each entry is a
  * plain record of a bitmap, a caption and an integer position. TFavoriteItems.Add builds an entry
- * from its three arguments, appends it to the underlying ArrayList and returns it. The typed
- * indexer casts stored objects back to TFavoriteItem on read. The click data carries only a
- * position.
+ * from its three arguments, appends it to the underlying ArrayList, shows its button on the bar
+ * and returns it. The typed indexer casts stored objects back to TFavoriteItem on read. The click
+ * data carries only a position.
  */
 using System;
 using System.Collections;
