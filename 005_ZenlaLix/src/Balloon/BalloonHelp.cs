@@ -8,13 +8,18 @@ namespace ZenlaLix.Balloon
     public class BalloonHelp
     {
         private readonly ToolTip m_toolTip = new ToolTip();
+        private string m_strText = string.Empty;
 
         public BalloonHelp()
         {
             m_toolTip.IsBalloon = true;
         }
 
-        public string Text { get; set; } = string.Empty;
+        public string Text
+        {
+            get { return m_strText; }
+            set { m_strText = value; }
+        }
 
         public void ShowBalloon(Control control)
         {

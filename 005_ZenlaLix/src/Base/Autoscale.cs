@@ -8,6 +8,9 @@ namespace ZenlaLix.Base
     /// </summary>
     public class Autoscale
     {
+        private double m_dMin;
+        private double m_dMax;
+
         public Autoscale(double dMin, double dMax, double dPrecision)
         {
             if (dMin > dMax)
@@ -27,14 +30,20 @@ namespace ZenlaLix.Base
                 if (step >= wanted * (1 - 1e-9))
                     break;
             }
-            Min = Math.Floor(dMin / step + 1e-9) * step;
-            Max = Math.Ceiling(dMax / step - 1e-9) * step;
-            if (Max <= Min)
-                Max = Min + step;
+            m_dMin = Math.Floor(dMin / step + 1e-9) * step;
+            m_dMax = Math.Ceiling(dMax / step - 1e-9) * step;
+            if (m_dMax <= m_dMin)
+                m_dMax = m_dMin + step;
         }
 
-        public double Min { get; }
+        public double Min
+        {
+            get { return m_dMin; }
+        }
 
-        public double Max { get; }
+        public double Max
+        {
+            get { return m_dMax; }
+        }
     }
 }

@@ -15,12 +15,18 @@ namespace ZenlaLix.Controls
             DecimalNumber
         }
 
+        private Mask m_masked = Mask.None;
+
         public TTextBox()
         {
             Font = UIDefaults.DialogFont;
         }
 
-        public Mask Masked { get; set; } = Mask.None;
+        public Mask Masked
+        {
+            get { return m_masked; }
+            set { m_masked = value; }
+        }
 
         protected override void OnKeyPress(KeyPressEventArgs e)
         {

@@ -11,9 +11,11 @@ namespace ZenlaLix.Favorites
     /// </summary>
     public class TFavorites : ToolStrip
     {
+        private TFavoriteItems m_items;
+
         public TFavorites()
         {
-            Items = new TFavoriteItems(this);
+            m_items = new TFavoriteItems(this);
             GripStyle = ToolStripGripStyle.Hidden;
             Font = UIDefaults.DialogFont;
             ImageScalingSize = new System.Drawing.Size(32, 32);
@@ -21,7 +23,10 @@ namespace ZenlaLix.Favorites
 
         public event TFavoritesClickedEventHandler Clicked;
 
-        public new TFavoriteItems Items { get; }
+        public new TFavoriteItems Items
+        {
+            get { return m_items; }
+        }
 
         /// <summary>Shows the button of an item that Items has just taken.</summary>
         internal void AddButton(TFavoriteItem item)
@@ -34,7 +39,8 @@ namespace ZenlaLix.Favorites
 
         protected virtual void OnClicked(TFavoritesClickedEventArgs e)
         {
-            Clicked?.Invoke(this, e);
+            if (Clicked != null)
+                Clicked(this, e);
         }
     }
 }
