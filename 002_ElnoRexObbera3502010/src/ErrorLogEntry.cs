@@ -62,7 +62,8 @@ namespace ElnoRex.Obbera350_2010
 			IntPtr pd = Marshal.AllocHGlobal(u32EntriesBufferSize);
             List<LOGENTRYSET> arrSets = new List<LOGENTRYSET>();
             try {
-			    DriverObbera350_2010.OBBERA350SPI_GetLogEntries(m_settings.DeviceID, byFilter, ref byEntries, pd, (uint)u32EntriesBufferSize);
+			    int ret = DriverObbera350_2010.OBBERA350SPI_GetLogEntries(m_settings.DeviceID, byFilter, ref byEntries, pd, (uint)u32EntriesBufferSize);
+			    Helper2010.HandleError(ret, "GetLogEntries", m_settings.Device);
 			    if (byEntries > 0) {
                     for (int i = 0; i < byEntries; i++) {
                         IntPtr ptrEntry = new IntPtr(pd.ToInt64() + i * Marshal.SizeOf(typeof(LOGENTRYSET)));

@@ -149,6 +149,7 @@ namespace ElnoRex.Obbera350_2010
 			if(!this.FolderContainsIdenticalData(fld))
 			{
 				fld.ecCity       = this.Folder.ecCity ;
+				fld.ecFolderName = this.Folder.ecFolderName ;
 				fld.ecContactName= this.Folder.ecContactName ;
 				fld.ecStreet     = this.Folder.ecStreet;
 				fld.ecZIPCode    = this.Folder.ecZIPCode ;
