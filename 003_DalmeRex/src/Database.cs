@@ -147,6 +147,7 @@ namespace DalmeRex
             if (File.Exists(strJETFile) == false)
             {
                 System.Windows.Forms.MessageBox.Show("Database file does not exist");
+                return DatabaseError.CannotOpen;
             }
 
             // is it read-only file ?
@@ -477,8 +478,8 @@ namespace DalmeRex
                 }
 			}
 
-			strSQL += ",LastChange";
-			strSQL1 = strSQL1 + ",'" + CurrentTimestamp + "'";
+			strSQL += first ? "LastChange" : ",LastChange";
+			strSQL1 = strSQL1 + (first ? "'" : ",'") + CurrentTimestamp + "'";
 			
 			strSQL += ",ReplikID";
 			strSQL1 = strSQL1 + ",'" + Replication.NextReplikID() + "'";
@@ -534,6 +535,7 @@ namespace DalmeRex
 			catch (DbException e)
 			{
 				ShowDBError(e);
+				return -1;
 			}
 
 			return 0;

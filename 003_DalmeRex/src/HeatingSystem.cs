@@ -464,10 +464,12 @@ namespace DalmeRex
 				int iResult = (int)command.ExecuteScalar();
 				return (iResult >= 1);
 			}
-			catch
+			catch (DbException e)
 			{
+				// not known to be unused
+				m_database.ShowDBError(e);
+				return true;
 			}
-			return false;
 		}
 
 		public int GetNumberOfSystemsWithoutNoname()

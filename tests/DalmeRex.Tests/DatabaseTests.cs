@@ -30,7 +30,7 @@ namespace DalmeRex.Tests
             }
         }
 
-        [Fact] // J1: a file that is no database
+        [Fact] // J1: a file that is no database, and no file
         public void ConnectJET_ShowsTheErrorAndAnswersCannotOpen_ForAFileThatIsNoDatabase()
         {
             string file = Path.GetTempFileName();
@@ -39,6 +39,8 @@ namespace DalmeRex.Tests
             {
                 Assert.Equal(DatabaseError.CannotOpen, new Database().connectJET(file));
                 Assert.Single(boxes.Texts);
+                Assert.Equal(DatabaseError.CannotOpen, new Database().connectJET(file + ".missing"));
+                Assert.Equal("Database file does not exist", boxes.Texts[1]);
             }
             File.Delete(file);
         }

@@ -64,6 +64,17 @@ namespace DalmeRex.Tests
             }
         }
 
+        [Fact] // J15: a database not yet updated has no SystemIDShown column
+        public void IsSystemIDShownUsed_ShowsAQueryErrorAndAnswersUsed()
+        {
+            using (TestDatabase db = new TestDatabase(update: false))
+            using (MessageBoxes boxes = new MessageBoxes())
+            {
+                Assert.True(new HeatingSystem(db.Database).IsSystemIDShownUsed("1"));
+                Assert.Single(boxes.Texts);
+            }
+        }
+
         [Fact] // J15
         public void SystemIDServices_ProposeCheckAndLookUpIDs()
         {
