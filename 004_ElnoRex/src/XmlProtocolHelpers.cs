@@ -62,7 +62,7 @@ namespace ElnoRex
 
             if (String.IsNullOrEmpty(strValue) == false)
             {
-                xmlHeaderExtras.Add(strTagName, strValue);
+                xmlHeaderExtras[strTagName] = strValue;
                 return true;
             }
             else
