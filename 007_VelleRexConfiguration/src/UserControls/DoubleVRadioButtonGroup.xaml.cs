@@ -18,6 +18,7 @@ namespace VelleRexConfiguration.UserControls
                 typeof(int),
                 typeof(DoubleVRadioButtonGroup),
                 new FrameworkPropertyMetadata(
+                    -1,
                     OnCheckedIndexChanged));
 
         /// <summary>
@@ -39,11 +40,6 @@ namespace VelleRexConfiguration.UserControls
                 RoutingStrategy.Bubble,
                 typeof(RoutedPropertyChangedEventHandler<int>),
                 typeof(DoubleVRadioButtonGroup));
-
-        /// <summary>
-        /// The index of the last checked radio button.
-        /// </summary>
-        private int lastCheckedIndex = -1;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="DoubleVRadioButtonGroup"/> class.
@@ -160,12 +156,6 @@ namespace VelleRexConfiguration.UserControls
             }
 
             this.CheckedIndex = checkedIndex;
-            var args = new DependencyPropertyChangedEventArgs(
-                CheckedIndexProperty,
-                this.lastCheckedIndex,
-                checkedIndex);
-            ThrowCheckedIndexChangedEvent(this, args);
-            this.lastCheckedIndex = checkedIndex;
         }
 
         /// <summary>

@@ -3,7 +3,7 @@
  * 3 for the checked button and -1 for none. A click runs RadioButton_Checked_Changed, which
  * derives the index and assigns CheckedIndex. Any change of the property runs the change callback,
  * which checks the matching button through RefreshData and raises the bubbling CheckedIndexChanged
- * event.
+ * event, once a change.
  */
 namespace VelleRexConfiguration.UserControls
 {
@@ -17,19 +17,13 @@ namespace VelleRexConfiguration.UserControls
 	/// </summary>
 	public partial class QuadrupleVRadioButtonGroup
 	{
-		/// <summary>
-		/// Index from the previous click, passed as the old value of the event the click handler
-		/// raises; it starts at -1, while the property starts at 0.
-		/// </summary>
-		private int lastCheckedIndex = -1;
-
 		#region Dependency Properties
 
 		/// <summary>
-		/// No default value is given, so CheckedIndex reads 0 before any button is checked.
+		/// CheckedIndex reads -1 before any button is checked, so a first value of 0 is a change too.
 		/// </summary>
 		public static readonly DependencyProperty CheckedIndexProperty = DependencyProperty.Register(
-			"CheckedIndex", typeof(int), typeof(QuadrupleVRadioButtonGroup), new FrameworkPropertyMetadata(OnCheckedIndexChanged));
+			"CheckedIndex", typeof(int), typeof(QuadrupleVRadioButtonGroup), new FrameworkPropertyMetadata(-1, OnCheckedIndexChanged));
 
 		public static readonly DependencyProperty RadioButtonLabelsProperty = DependencyProperty.Register(
 			"RadioButtonLabels", typeof(string[]), typeof(QuadrupleVRadioButtonGroup));
@@ -148,15 +142,6 @@ namespace VelleRexConfiguration.UserControls
 			}
 
 			this.CheckedIndex = iValue;
-
-			// Raises CheckedIndexChanged again, with lastCheckedIndex as the old value, besides
-			// any raise from the property callback.
-			var args = new DependencyPropertyChangedEventArgs(
-							QuadrupleVRadioButtonGroup.CheckedIndexProperty, this.lastCheckedIndex, iValue);
-
-			ThrowCheckedIndexChangedEvent(this, args);
-
-			this.lastCheckedIndex = iValue;
 		}
 
 		/// <summary>
