@@ -100,6 +100,17 @@ namespace VelleRex.Tests
             Assert.Equal(xml, Serialize(Deserialize<T>(xml)));
         }
 
+        [Fact]
+        public void FloatListReadsBackEmptyAndSpacedText()
+        {
+            // The 4 Pa values of an empty list, and a list with a double space.
+            var list = new CustomFormatFloatList(new List<float>());
+            list.Values = list.Values;
+            Assert.Empty((List<float>)list);
+            list.Values = "1.5  2";
+            Assert.Equal(new List<float> { 1.5f, 2f }, (List<float>)list);
+        }
+
         public static IEnumerable<object[]> SchemaSamples()
         {
             yield return new object[] { new PcToInstrumentType { Version = VersionType.Item100, Customer = new[] { Customer() } }, "</Customer>" };

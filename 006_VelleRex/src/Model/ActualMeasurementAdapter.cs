@@ -34,7 +34,7 @@ namespace VelleRex.Model
 			result.Channels = new List<ChannelData>();
 			result.Measurements = new List<Measurement>();
 			Measurement measurement = new Measurement();
-			measurement.Time = DateTime.Now;
+			measurement.Time = result.StartTime;
 			measurement.MeasuredValues = new Dictionary<ChannelData, Tuple<float, ErrorType>>();
 			result.Measurements.Add(measurement);
 			
@@ -73,7 +73,7 @@ namespace VelleRex.Model
 					channelData.Id = ProtocolAdapter.IgnoredChannelId;
 				}
 				
-				result.Measurements[0].MeasuredValues[channelData] = new Tuple<float, ErrorType>(measuredValues.Item1, errorValue);
+				result.Measurements[0].MeasuredValues[channelData] = new Tuple<float, ErrorType>(measuredValues.Item1, Xml.ErrorType.ERR_NONE == errorValue ? measuredValues.Item2 : errorValue);
 			}
 			
 			return result;

@@ -186,7 +186,12 @@ namespace VelleRex.Model
                 throw new InvalidConfiguration(e.Message);
             }
 
-            Validate();
+            try {
+                Validate();
+            } catch (InvalidConfiguration) {
+                isInitialized = false;
+                throw;
+            }
         }
 
         public override String ToString()

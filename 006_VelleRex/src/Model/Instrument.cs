@@ -338,7 +338,7 @@ namespace VelleRex.Model
                     List<string> addressErrorMessages = new List<string>();
                     try
                     {
-                        SendLocationsToDevice(locationsToSend);
+                        count = SendLocationsToDevice(locationsToSend);
 
                         try
                         {
@@ -413,8 +413,14 @@ namespace VelleRex.Model
                     foreach (TInstr.LocationDescr loc in locations)
                     {
                         Thread.CurrentThread.CurrentUICulture = new CultureInfo("de-DE");
-                        Device.ChangeLocation(loc);
-                        Thread.CurrentThread.CurrentUICulture = language;
+                        try
+                        {
+                            Device.ChangeLocation(loc);
+                        }
+                        finally
+                        {
+                            Thread.CurrentThread.CurrentUICulture = language;
+                        }
                     }
                 }
 
@@ -803,6 +809,11 @@ namespace VelleRex.Model
                         {
                             if (GetInformation().Properties.HasFlag(Xml.InstrumentPropertiesType.PROP_INST_NUMBER))
                             {
+                                int usedId;
+                                while (fireplaces.Exists(f => int.TryParse(f.FireplaceNumber, out usedId) && usedId == maxId + 1))
+                                {
+                                    ++maxId;
+                                }
                                 fireplaces[i].FireplaceNumber = (++maxId).ToString("0000", CultureInfo.InvariantCulture);
                                 App.Logger.Info(string.Format(CultureInfo.CurrentCulture, TBase.Localize.GetText(App.GetResourceManager(), "Logger.R.AssignFireplaceNumber"),
                                     fireplaces[i].Address.Name, fireplaces[i].FireplaceNumber));

@@ -54,6 +54,10 @@ namespace VelleRex.Model
                 oilGasMeas.ItemsElementName = types.ToArray();
                 oilGasMeas.Items = objects.ToArray();
             }
+            else
+            {
+                return null;
+            }
             return oilGasMeas;
         }
 

@@ -112,6 +112,7 @@ namespace VelleRex.Model
 					// Replace indices with references to created channel objects
 					measurement.MeasuredValues = new Dictionary<ChannelData, Tuple<float, ErrorType>>();
 					foreach(KeyValuePair<Int32, Tuple<float, ErrorType>> pair in measuredValues) {
+						if (!bufferedChannels.ContainsKey(pair.Key)) continue;
 						ChannelData channel = bufferedChannels[pair.Key];
 						measurement.MeasuredValues[channel] = pair.Value;
 					}

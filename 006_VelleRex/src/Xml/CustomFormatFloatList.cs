@@ -25,7 +25,7 @@ namespace VelleRex.Xml
             this.values = values;
         }
         [XmlIgnore]
-        private List<float> values;
+        private List<float> values = new List<float>();
 
         [XmlText]
         public string Values
@@ -49,7 +49,7 @@ namespace VelleRex.Xml
                 // deserialize: split value
                 values = new List<float>();
 
-                string[] strings = value.Split(' ');
+                string[] strings = value.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 
                 foreach (string s in strings)
                 {

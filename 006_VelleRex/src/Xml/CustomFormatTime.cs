@@ -30,11 +30,11 @@ namespace VelleRex.Xml
         {
             get
             {
-                return this.time.ToString("HH:mm:ss");
+                return this.time.ToString("HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
             }
             set
             {
-                this.time = DateTime.Parse(value);
+                this.time = DateTime.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
             }
         }
 
