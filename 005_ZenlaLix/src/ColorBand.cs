@@ -328,15 +328,17 @@ namespace ZenlaLix
 					{
 						SizeF stringSize = graphics.MeasureString(m_strLabels[i], font);
 						float fWidth = stringSize.Width;
-						Rectangle rect = new Rectangle(widTen + ((i * 10 * widTen) / (num - 1)) - ((int)(fWidth - 10.0f) / 2), ostart, (int)(fWidth + 10.0f), end - ostart);
+						Rectangle rect = new Rectangle(widTen + ((i * 10 * widTen) / Math.Max(num - 1, 1)) - ((int)(fWidth - 10.0f) / 2), ostart, (int)(fWidth + 10.0f), end - ostart);
 						StringFormat sf = new StringFormat();
 						sf.Alignment = StringAlignment.Center;
 						sf.LineAlignment = StringAlignment.Center;
 						graphics.DrawString(m_strLabels[i], font, Brushes.Black, rect, sf);
+						sf.Dispose();
 					}
 				}
 				// Aufraeumen
 				font.Dispose();
+				graphics.Dispose();
 
 				return bitmap;
 			}

@@ -390,6 +390,7 @@ namespace ZenlaLix
 					    Rectangle _recTX1 = new Rectangle(_iTRLBX1 - _iTRLBW1 / 2, _iRangeLUY + (_iRangeLLY - _iRangeLUY) / 3, _iTRLBW1, 2 * (_iRangeLLY - _iRangeLUY) / 3);
 					    
 					    _grsRange.DrawString(m_strTextRange1, _fonValue, Brushes.Black, _recTX1, _strTRFormat1);
+					    _strTRFormat1.Dispose();
 					}
 				}
 				#endregion
@@ -427,6 +428,7 @@ namespace ZenlaLix
 					    Rectangle _recTX2 = new Rectangle(_iTRLBX2 - _iTRLBW2 / 2, _iRangeRUY, _iTRLBW2, 2 * (_iRangeRLY - _iRangeRUY) / 3);
 					    	
 					    _grsRange.DrawString(m_strTextRange2, _fonValue, Brushes.Black, _recTX2, _strTRFormat2);
+					    _strTRFormat2.Dispose();
 					}
 				}
 				#endregion
@@ -476,6 +478,7 @@ namespace ZenlaLix
 					}
 					
 					_grsRange.DrawString(m_strText, _fonValue, Brushes.Black, _recVR, _strTRFormat);
+					_strTRFormat.Dispose();
 				}
 				#endregion
 				#endregion
@@ -537,6 +540,7 @@ namespace ZenlaLix
 					}
 					
 					_grsRange.DrawString(m_strFooterText1, _fonValue, Brushes.Black, _recFVR1, _strTRFormat1);
+					_strTRFormat1.Dispose();
 				}
 				#endregion
 				
@@ -584,6 +588,7 @@ namespace ZenlaLix
 					}
 					
 					_grsRange.DrawString(m_strFooterText2, _fonValue, Brushes.Black, _recFVR2, _strTRFormat2);
+					_strTRFormat2.Dispose();
 				}
 				#endregion
 				#endregion
@@ -595,17 +600,19 @@ namespace ZenlaLix
 					for(int _i = 0; _i < _iLabelCount; _i++)
 					{
 						float _fLT = _grsRange.MeasureString(m_strLabels[_i], _fonValue).Width;
-						Rectangle _recLT = new Rectangle(_iRangeXWidth + _i * 10 * _iRangeXWidth / (_iLabelCount - 1) - (int)(_fLT - 10) / 2, _iRangeLLY, (int)(_fLT + 10), _iRangeRUY - _iRangeLLY);
+						Rectangle _recLT = new Rectangle(_iRangeXWidth + _i * 10 * _iRangeXWidth / Math.Max(_iLabelCount - 1, 1) - (int)(_fLT - 10) / 2, _iRangeLLY, (int)(_fLT + 10), _iRangeRUY - _iRangeLLY);
 						StringFormat _strLabel = new StringFormat();
 						_strLabel.Alignment = StringAlignment.Center;
 						_strLabel.LineAlignment = StringAlignment.Center;
 
 						_grsRange.DrawString(m_strLabels[_i], _fonValue, Brushes.Black, _recLT, _strLabel);
+						_strLabel.Dispose();
 					}
 				}
 				#endregion
 				
 				_fonValue.Dispose();
+				_grsRange.Dispose();
 				
 				return _bmpBarRange;
 			}

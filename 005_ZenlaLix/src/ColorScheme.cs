@@ -366,7 +366,7 @@ namespace ZenlaLix
         {
             get
             {
-                return Infragistics.Win.Office2007ColorTable.Colors.ButtonBorderColor;
+                return m_colorBorderColor;
             }
             set { m_colorBorderColor = value; }
         }

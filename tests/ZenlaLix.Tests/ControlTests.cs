@@ -72,6 +72,11 @@ namespace ZenlaLix.Tests
                 Assert.NotEqual(bitmap.GetPixel(1000, 550), bitmap.GetPixel(1000, 200));
                 Assert.Equal(bitmap.GetPixel(3000, 550), bitmap.GetPixel(3000, 200));
             }
+
+            // a single label is drawn too
+            band.Labels = bandEx.Labels = new[] { "M" };
+            band.Bitmap.Dispose();
+            bandEx.Bitmap.Dispose();
         }
 
         [Fact]
@@ -225,12 +230,22 @@ namespace ZenlaLix.Tests
             try
             {
                 Assert.Equal("ZIP", list.Columns[0].Text);
-                typeof(ListView).GetMethod("OnColumnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(list, new object[] { new ColumnClickEventArgs(1) });
+                Action<int> click = column => typeof(ListView).GetMethod("OnColumnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(list, new object[] { new ColumnClickEventArgs(column) });
+                click(1);
                 Assert.Equal(new[] { "900", "3200", "4000" }, Column(list, 1));   // numeric, not "3200" < "4000" < "900"
-                typeof(ListView).GetMethod("OnColumnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(list, new object[] { new ColumnClickEventArgs(0) });
+                click(0);
                 Assert.Equal(new[] { "10115", "50667", "80331" }, Column(list, 0));
+
+                // a cell that is no date goes first, wherever it stood (here second, by the days)
+                FieldList unknown = new FieldList();
+                unknown.AddField("ZIP", "01067");
+                unknown.AddField("Days", "2000");
+                unknown.AddField("Checked", "n.a.");
+                list.AddRow(unknown);
+                click(1);
+                click(2);
+                Assert.Equal(new[] { "n.a.", "2023-12-24", "2024-01-15", "2024-03-01" }, Column(list, 2));
             }
             finally
             {
@@ -321,7 +336,7 @@ namespace ZenlaLix.Tests
                 list.AddLine("Mail", "info@muster.de");
                 list.AddLine("Phone", "", "(office)");
                 list.UpdateLine("<bold>Customer", "Muster AG");
-                Assert.Equal(new[] { "<bold>Customer Muster AG", "Mail".PadRight(15) + "info@muster.de" }, list.GetLines());
+                Assert.Equal(new[] { "Customer Muster AG", "Mail".PadRight(9) + "info@muster.de" }, list.GetLines());
 
                 Ui.Paint(list).Dispose();
                 // The address in the second line is a link: the hand cursor over it, a click

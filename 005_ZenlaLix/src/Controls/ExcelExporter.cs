@@ -86,6 +86,7 @@ namespace ZenlaLix.Controls
                 // A CurVer value of "Excel.Application.16" becomes "16" and then 16; a missing key
                 // or a non-numeric value leaves the result at 0.
                 String sExcelVersion = subKey.GetValue("").ToString().Replace("Excel.Application.", "");
+                subKey.Close();
                 iVersion = int.Parse(sExcelVersion);
             }
             catch (Exception)

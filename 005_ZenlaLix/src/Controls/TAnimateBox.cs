@@ -93,7 +93,7 @@ namespace ZenlaLix.Controls
       set 
       {
         // An unchanged text skips the repaint.
-        if (value.Equals(base.Text))
+        if (value == base.Text)
           return;
         
         base.Text = value;
@@ -185,6 +185,7 @@ namespace ZenlaLix.Controls
 			  format.LineAlignment = System.Drawing.StringAlignment.Center;
 			  using(System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(ForeColor))
 				  e.Graphics.DrawString(Text, Font, brush, textRect, format);
+			  format.Dispose();
 		  }
 
 		  if (m_bShowProgress)

@@ -76,6 +76,7 @@ namespace ZenlaLix.Controls
 						ColorChanged( this, EventArgs.Empty );
 				}
 			}
+			dlg.Dispose();
 		}
 		protected override void OnPaint(PaintEventArgs e)
 		{

@@ -79,10 +79,12 @@ namespace ZenlaLix.Controls
 			this.ResumeLayout();
 
 			ColorScheme colorScheme = ColorScheme.Instance;
-			colorScheme.ColorsChanged += delegate(object sender, EventArgs e)
+			EventHandler colorsChanged = delegate(object sender, EventArgs e)
 			{
 				BackColor = UIDefaults.BackColor;
 			};
+			colorScheme.ColorsChanged += colorsChanged;
+			Disposed += delegate { colorScheme.ColorsChanged -= colorsChanged; };
 		}
 		/// <summary>
 		/// Selected color.
@@ -211,6 +213,9 @@ namespace ZenlaLix.Controls
 			g.DrawLine( penColor, ptTopLeft, ptBottomLeft );
 			g.DrawLine( penPreview, ptTopRight, ptBottomRight );
 			g.DrawLine( penPreview, ptBottomLeft, ptBottomRight );
+			penColor.Dispose();
+			penPreview.Dispose();
+			g.Dispose();
 		}
 
 		private void OnPanelPaint(object sender, PaintEventArgs e)

@@ -45,7 +45,7 @@ namespace ZenlaLix.Controls
 					}
 					catch
 					{
-						return -1;
+						x2 = double.NegativeInfinity;
 					}
 					try
 					{
@@ -53,7 +53,7 @@ namespace ZenlaLix.Controls
 					}
 					catch
 					{
-						return 1;
+						y2 = double.NegativeInfinity;
 					}
 					if( x2 > y2 )
 						result = 1;
@@ -65,8 +65,9 @@ namespace ZenlaLix.Controls
 				{
 					try
 					{
-						DateTime x2 = DateTime.Parse( ((ListViewItem)x).SubItems[col].Text );
-						DateTime y2 = DateTime.Parse( ((ListViewItem)y).SubItems[col].Text );
+						DateTime x2, y2;
+						DateTime.TryParse( ((ListViewItem)x).SubItems[col].Text, out x2 );
+						DateTime.TryParse( ((ListViewItem)y).SubItems[col].Text, out y2 );
 
 						result = System.DateTime.Compare( x2, y2 );
 					}

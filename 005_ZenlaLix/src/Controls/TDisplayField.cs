@@ -93,6 +93,7 @@ namespace ZenlaLix.Controls
 
 					Invalidate();
 				} catch {
+					Invalidate();
 				}
 			}
 		}
@@ -168,6 +169,7 @@ namespace ZenlaLix.Controls
 
 					smallFont.Dispose();
 					largeFont.Dispose();
+					sf.Dispose();
 				}
 
 				break;

@@ -255,6 +255,7 @@ namespace ZenlaLix.Controls
 			}
 
 			underLineFont.Dispose();
+			stringFormat.Dispose();
 		}
 
 
@@ -325,14 +326,14 @@ namespace ZenlaLix.Controls
 
 			for(int i=0; i<nLines; ++i)
 			{
-				string strLeft = m_fieldList.GetFieldName(i);
+				string strLeft = m_fieldList.GetFieldName(i).Replace("<bold>", "");
 				if(strLeft.Length > maxLength) maxLength = strLeft.Length;
 			}
 			++maxLength;
 
 			for(int i=0; i<nLines; ++i)
 			{
-				string strLeft = m_fieldList.GetFieldName(i);
+				string strLeft = m_fieldList.GetFieldName(i).Replace("<bold>", "");
 				string strRight = m_fieldList.GetField(i);
 				lines[i] = strLeft.PadRight(maxLength, ' ') + strRight;
 

@@ -100,6 +100,7 @@ namespace ZenlaLix.Controls
                 g.DrawLine(Pens.Black, xPos, 25, xPos, this.Height);
                 g.DrawString(_listTickLabels[i], this.Font, Brushes.Black, xPos, 5, drawFormat);
             }
+            drawFormat.Dispose();
         }
     }
 }

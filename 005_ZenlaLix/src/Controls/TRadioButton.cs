@@ -13,6 +13,7 @@ namespace ZenlaLix.Controls
             this.BackColor = Color.Transparent;
             this.ForeColor = thisSchema.TextColor;
             thisSchema.ColorsChanged += new EventHandler(OnColorSchemeChanged);
+            Disposed += delegate { thisSchema.ColorsChanged -= new EventHandler(OnColorSchemeChanged); };
         }
 
         private void OnColorSchemeChanged(object sender, EventArgs e)

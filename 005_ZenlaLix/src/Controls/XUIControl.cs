@@ -285,8 +285,8 @@ namespace ZenlaLix.Controls
         /// <summary>Обработчик события ParentChanged</summary>
         protected override void OnParentChanged(System.EventArgs e)
         {
-            // With no parent there is no colour to copy, and the base handler is skipped as well.
-            if (Parent == null) return;
+            // With no parent there is no colour to copy; the base handler still raises ParentChanged.
+            if (Parent == null) { base.OnParentChanged(e); return; }
             // Takes the parent's RGB with alpha 0, so the button's own background is fully
             // transparent.
             BackColor = Color.FromArgb(0, Parent.BackColor);
@@ -333,6 +333,7 @@ namespace ZenlaLix.Controls
             // Pixels outside the region are neither drawn nor receive mouse input, which gives the
             // rounded outline.
             this.Region = new Region(gp);
+            gp.Dispose();
             base.CreateRegion();
         }
     }

@@ -781,7 +781,7 @@ namespace ZenlaLix.DisplayOrder
 			{
 				strID = strChannel.Substring(0, iStart).Trim();
 				int iEnd = strChannel.LastIndexOf(")");
-				string strCanID = strChannel.Substring(iStart+1, iEnd-iStart-1);
+				string strCanID = iEnd > iStart ? strChannel.Substring(iStart+1, iEnd-iStart-1) : string.Empty;
 				try
 				{
 					iCanID = Convert.ToInt32(strCanID);

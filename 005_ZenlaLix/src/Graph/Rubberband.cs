@@ -12,7 +12,7 @@ namespace ZenlaLix.Graph
   {
     PenStyles m_penStyleDot;
     private int NULL_BRUSH = 5;
-    private int R2_XORPEN = 7;
+    private int R2_NOTXORPEN = 10;
     private const int R2_NOTMERGEPEN = 2;
     private int BLACK_PEN = 0; // RGB(0, 0, 0);
 
@@ -67,7 +67,7 @@ namespace ZenlaLix.Graph
 
       IntPtr hDC = grp.GetHdc();
       hPen = CreatePen(m_penStyleDot, 1, BLACK_PEN);
-      SetROP2(hDC, R2_XORPEN);
+      SetROP2(hDC, R2_NOTXORPEN);
       IntPtr hOldPen = SelectObject(hDC, hPen);
       IntPtr hBrush = SelectObject(hDC, GetStockObject((int)NULL_BRUSH));
       Rectangle(hDC, X1, Y1, X2, Y2);
