@@ -1,6 +1,6 @@
 /* Stand-in for the analyser maker's native IDTOSTRCONVERTER_t330.dll (ID to text): only the log entry functions that
  * ElnoRex.Obbera350_2010 calls. It turns a log entry's IDs into plain English text (section, category, number, sensor slot).
- * Built by gcc from 002_ElnoRexObbera3502010's project file; Mono finds it through ElnoRex.Obbera350_2010.dll.config. */
+ * Built by gcc from ElnoRex.Obbera350_2010's project file; Mono finds it through ElnoRex.Obbera350_2010.dll.config. */
 #include <stdint.h>
 #include <stdio.h>
 
