@@ -65,7 +65,7 @@ namespace ElnoRex.Obbera330Factory
                             // Default to option 0
                         }
 
-                        return new Obbera330(0, bLogCommunication,  USBdllOption);
+                        return new Obbera330((int)Obbera330Connection.Usb, bLogCommunication,  USBdllOption);
                     }
                     else
                     {
@@ -110,7 +110,7 @@ namespace ElnoRex.Obbera330Factory
                             // Default to option 0
                         }
 
-                        return new Obbera330(0, bLogCommunication, USBdllOption);
+                        return new Obbera330((int)Obbera330Connection.Usb, bLogCommunication, USBdllOption);
                     }
                     else if (obberaMrs.Count() == 1)
                     {
