@@ -93,9 +93,9 @@ namespace ElnoRex.Obbera330Factory
         private static Obbera330General CreateInstanceBluetooth(ProgramType programType, bool bLogCommunication)
         {
             Bluetooth bt = Bluetooth.Instance;
-            BluetoothInstrument connectResult = BluetoothInstrument.Obbera320;
+            BluetoothInstrument instrumentsToDetect = BluetoothInstrument.Obbera320;
 
-            switch (bt.Detect(connectResult))
+            switch (bt.Detect(instrumentsToDetect))
             {
                 case BtConnectionResult.DetectSuccessful:
                 case BtConnectionResult.DetectReconnected:
@@ -144,10 +144,10 @@ namespace ElnoRex.Obbera330Factory
                     if (iAnswerValue == 320)
                     {
                         // 320
-                        Obbera330General obbera1 = new Obbera320(Obbera330Connection.Serial, bLogCommunication, 0);
-                        obbera1.SerialPort = iSerialPort;
+                        Obbera330General obbera320 = new Obbera320(Obbera330Connection.Serial, bLogCommunication, 0);
+                        obbera320.SerialPort = iSerialPort;
 
-                        return obbera1;
+                        return obbera320;
                     }
                     else
                     {

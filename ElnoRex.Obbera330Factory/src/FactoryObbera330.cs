@@ -94,16 +94,16 @@ namespace ElnoRex.Obbera330Factory
                     if (iSelect < 0) return null;
 
                     //Instantiate selected instrument
-                    var testos = from analyzer in combinedObberaAnalyzers where analyzer.SerialNumber == serials.ElementAt(iSelect) select analyzer.SerialNumber;
+                    var obberas = from analyzer in combinedObberaAnalyzers where analyzer.SerialNumber == serials.ElementAt(iSelect) select analyzer.SerialNumber;
                     var obberaMrs = from analyzer in combinedObberaMrAnalyzers where analyzer.SerialNumber == serials.ElementAt(iSelect) select analyzer.SerialNumber;
 
-                    if (testos.Count() == 1)
+                    if (obberas.Count() == 1)
                     {
                         int USBdllOption = 0;
 
                         try
                         {
-                            USBdllOption = Int32.Parse(testos.First());
+                            USBdllOption = Int32.Parse(obberas.First());
                         }
                         catch (Exception)
                         {
@@ -141,14 +141,14 @@ namespace ElnoRex.Obbera330Factory
 
             Bluetooth.LoggingEnabled = bLogCommunication;
 
-            BluetoothInstrument connectResult = BluetoothInstrument.All330; // Obbera330 or 330-2 as default
+            BluetoothInstrument instrumentsToDetect = BluetoothInstrument.All330; // Obbera330 or 330-2 as default
 
             if (programType == ProgramType.Obbera330)
             {
-                connectResult = BluetoothInstrument.Obbera330; // Obbera330 only, so that bluetooth detect discovers the obbera 330 instrument even if 330-2 is excluded in the build
+                instrumentsToDetect = BluetoothInstrument.Obbera330; // Obbera330 only, so that bluetooth detect discovers the obbera 330 instrument even if 330-2 is excluded in the build
             }
 
-            switch (bt.Detect(connectResult))
+            switch (bt.Detect(instrumentsToDetect))
             {
                 case BtConnectionResult.DetectSuccessful:
                 case BtConnectionResult.DetectReconnected:
@@ -212,10 +212,10 @@ namespace ElnoRex.Obbera330Factory
                     if (iAnswerValue == 0x14B)
                     {
                         // 330-2
-                        Obbera330General obbera1 = new Obbera330_2010(Obbera330Connection.Serial, bLogCommunication, 0);
-                        obbera1.SerialPort = iSerialPort;
+                        Obbera330General obbera330_2010 = new Obbera330_2010(Obbera330Connection.Serial, bLogCommunication, 0);
+                        obbera330_2010.SerialPort = iSerialPort;
 
-                        return obbera1;
+                        return obbera330_2010;
                     }
 
                     break;
@@ -226,10 +226,10 @@ namespace ElnoRex.Obbera330Factory
                         baAnswer[0x0D] == 0x30)
                     {
                         // 330 V1 or V2, which uses the same software version above 2.86
-                        Obbera330General obbera2 = new Obbera330((int)Obbera330Connection.Serial, bLogCommunication, 0);
-                        obbera2.SerialPort = iSerialPort;
+                        Obbera330General obbera330 = new Obbera330((int)Obbera330Connection.Serial, bLogCommunication, 0);
+                        obbera330.SerialPort = iSerialPort;
 
-                        return obbera2;
+                        return obbera330;
                     }
 
                     break;
