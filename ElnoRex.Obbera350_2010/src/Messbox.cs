@@ -3,7 +3,7 @@ namespace ElnoRex.Obbera350_2010 {
         private int m_iCanID;
         private int m_iNumOnlineChannels;
         private DeviceType m_deviceType;
-        private string m_iSerialNumber;
+        private string m_strSerialNumber;
         private string m_strDeviceName;
         private int m_iCodepage;
         private bool m_bHasMultiplePrograms;
@@ -14,7 +14,7 @@ namespace ElnoRex.Obbera350_2010 {
             m_iCanID = -1;
             m_iNumOnlineChannels = -1;
             m_deviceType = default(DeviceType);
-            m_iSerialNumber = string.Empty;
+            m_strSerialNumber = string.Empty;
             m_strDeviceName = string.Empty;
             m_iCodepage = 437;
             m_bHasMultiplePrograms = false;
@@ -51,10 +51,10 @@ namespace ElnoRex.Obbera350_2010 {
 
         public string SerialNumber {
             get {
-                return m_iSerialNumber;
+                return m_strSerialNumber;
             }
             set {
-                m_iSerialNumber = value;
+                m_strSerialNumber = value;
             }
         }
 
