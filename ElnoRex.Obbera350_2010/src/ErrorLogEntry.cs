@@ -59,14 +59,14 @@ namespace ElnoRex.Obbera350_2010
         private LOGENTRYSET[] GetNewLogEntries(byte byFilter) {
 			byte byEntries = 0;
 			int u32EntriesBufferSize = MAX_LOG_ENTRIES*Marshal.SizeOf(typeof(LOGENTRYSET));
-			IntPtr pd = Marshal.AllocHGlobal(u32EntriesBufferSize);
+			IntPtr ptrEntries = Marshal.AllocHGlobal(u32EntriesBufferSize);
             List<LOGENTRYSET> arrSets = new List<LOGENTRYSET>();
             try {
-			    int ret = DriverObbera350_2010.OBBERA350SPI_GetLogEntries(m_settings.DeviceID, byFilter, ref byEntries, pd, (uint)u32EntriesBufferSize);
+			    int ret = DriverObbera350_2010.OBBERA350SPI_GetLogEntries(m_settings.DeviceID, byFilter, ref byEntries, ptrEntries, (uint)u32EntriesBufferSize);
 			    Helper2010.HandleError(ret, "GetLogEntries", m_settings.Device);
 			    if (byEntries > 0) {
                     for (int i = 0; i < byEntries; i++) {
-                        IntPtr ptrEntry = new IntPtr(pd.ToInt64() + i * Marshal.SizeOf(typeof(LOGENTRYSET)));
+                        IntPtr ptrEntry = new IntPtr(ptrEntries.ToInt64() + i * Marshal.SizeOf(typeof(LOGENTRYSET)));
                         LOGENTRYSET logEntry = (LOGENTRYSET)Marshal.PtrToStructure(ptrEntry, typeof(LOGENTRYSET));
                         m_settings.Device.OnLogMessage(LogType.Debug, 0, "Log entry #" + i + "= category " + logEntry.logEntry.byCategory + "(" + Convert.ToString(logEntry.logEntry.byCategory,2) + ") section " + logEntry.logEntry.bySection);
                         if (logEntry.logEntry.byCategory == 24
@@ -82,7 +82,7 @@ namespace ElnoRex.Obbera350_2010
 			    }
             }
             finally {
-                Marshal.FreeHGlobal(pd);
+                Marshal.FreeHGlobal(ptrEntries);
             }
             return arrSets.ToArray();
         }
