@@ -434,8 +434,7 @@ namespace DalmeRex
 			{
 				DbCommand countCommand = this.Connection.CreateCommand();
 				countCommand.CommandText = strSQL;
-				int iCount = (int) countCommand.ExecuteScalar();
-				return iCount;
+				return (int)countCommand.ExecuteScalar();
             }
 			catch
 			{

@@ -300,8 +300,7 @@ namespace DalmeRex
 			{
 				DbCommand command = m_database.Connection.CreateCommand();
 				command.CommandText = "SELECT COUNT(*) FROM SYSTEM";
-				object result = command.ExecuteScalar();
-				iSystems = (int)result;
+				iSystems = (int)command.ExecuteScalar();
 			}
 			// clean exception
 			catch (DbException e)
@@ -479,8 +478,7 @@ namespace DalmeRex
 			{
 				DbCommand command = m_database.Connection.CreateCommand();
 				command.CommandText = strSelect;
-				int iResult = (int)command.ExecuteScalar();
-				return iResult;
+				return (int)command.ExecuteScalar();
 			}
 			catch
 			{
@@ -523,8 +521,7 @@ namespace DalmeRex
 			{
 				DbCommand command = m_database.Connection.CreateCommand();
 				command.CommandText = strSelect;
-				object result = command.ExecuteScalar();
-				string strSystemID = (string)result;
+				string strSystemID = (string)command.ExecuteScalar();
 				if (strSystemID.Length > 0)
 				{
 					return strSystemID;
@@ -544,8 +541,7 @@ namespace DalmeRex
 			{
 				DbCommand command = m_database.Connection.CreateCommand();
 				command.CommandText = strSelect;
-				object result = command.ExecuteScalar();
-				string strSystemID = (string)result;
+				string strSystemID = (string)command.ExecuteScalar();
 				if (strSystemID.Length > 0)
 				{
 					return strSystemID;
@@ -823,8 +819,7 @@ namespace DalmeRex
 			{
 				DbCommand command = m_database.Connection.CreateCommand();
 				command.CommandText = strSelect;
-				object result = command.ExecuteScalar();
-				string strSystemIDShown = (string)result;
+				string strSystemIDShown = (string)command.ExecuteScalar();
 				if (strSystemIDShown.Length > 0)
 				{
 					return strSystemIDShown;
@@ -846,8 +841,7 @@ namespace DalmeRex
 			{
 				DbCommand command = m_database.Connection.CreateCommand();
 				command.CommandText = strSelect;
-				object result = command.ExecuteScalar();
-				string strSystemID = (string)result;
+				string strSystemID = (string)command.ExecuteScalar();
 				if (strSystemID != null && strSystemID.Length > 0)
 				{
 					return strSystemID;
@@ -868,8 +862,7 @@ namespace DalmeRex
 			{
 				DbCommand command = m_database.Connection.CreateCommand();
 				command.CommandText = strSelect;
-				object result = command.ExecuteScalar();
-				string strSystemID2 = (string)result;
+				string strSystemID2 = (string)command.ExecuteScalar();
 				if (strSystemID2.Length > 0)
 				{
 					return strSystemID2;
