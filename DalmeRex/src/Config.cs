@@ -261,13 +261,11 @@ namespace DalmeRex
             get
             {
                 DateTime defaultValue = new DateTime(2000, 1, 1);
-                DateTime dtLastIncrementalBackup = DateTime.Parse(getValueMachine("Backup.LastIncremental", defaultValue.ToString("G", DateTimeFormatInfo.InvariantInfo)), DateTimeFormatInfo.InvariantInfo);
-                return dtLastIncrementalBackup;
+                return DateTime.Parse(getValueMachine("Backup.LastIncremental", defaultValue.ToString("G", DateTimeFormatInfo.InvariantInfo)), DateTimeFormatInfo.InvariantInfo);
             }
             set
             {
-                string strLastIncrementalBackup = value.ToString("G", DateTimeFormatInfo.InvariantInfo);
-                setValueMachine("Backup.LastIncremental", strLastIncrementalBackup);
+                setValueMachine("Backup.LastIncremental", value.ToString("G", DateTimeFormatInfo.InvariantInfo));
             }
         }
 
@@ -276,13 +274,11 @@ namespace DalmeRex
             get
             {
                 DateTime defaultValue = new DateTime(2000, 1, 1);
-                DateTime dtLastFullBackup = DateTime.Parse(getValueMachine("Backup.LastFull", defaultValue.ToString("G", DateTimeFormatInfo.InvariantInfo)), DateTimeFormatInfo.InvariantInfo);
-                return dtLastFullBackup;
+                return DateTime.Parse(getValueMachine("Backup.LastFull", defaultValue.ToString("G", DateTimeFormatInfo.InvariantInfo)), DateTimeFormatInfo.InvariantInfo);
             }
             set
             {
-                string strLastFullBackup = value.ToString("G", DateTimeFormatInfo.InvariantInfo);
-                setValueMachine("Backup.LastFull", strLastFullBackup);
+                setValueMachine("Backup.LastFull", value.ToString("G", DateTimeFormatInfo.InvariantInfo));
             }
         }
 
@@ -307,13 +303,11 @@ namespace DalmeRex
             get
             {
                 DateTime defaultValue = new DateTime(2000, 1, 1);
-                DateTime dtLastUpdateCheck = DateTime.Parse(getValueMachine("LastUpdateCheck", defaultValue.ToString("G", DateTimeFormatInfo.InvariantInfo)), DateTimeFormatInfo.InvariantInfo);
-                return dtLastUpdateCheck;
+                return DateTime.Parse(getValueMachine("LastUpdateCheck", defaultValue.ToString("G", DateTimeFormatInfo.InvariantInfo)), DateTimeFormatInfo.InvariantInfo);
             }
             set
             {
-                string strLastUpdateCheckDate = value.ToString("G", DateTimeFormatInfo.InvariantInfo);
-                setValueMachine("LastUpdateCheck", strLastUpdateCheckDate);
+                setValueMachine("LastUpdateCheck", value.ToString("G", DateTimeFormatInfo.InvariantInfo));
             }
         }
 
@@ -556,8 +550,7 @@ namespace DalmeRex
             {
                 try
                 {
-                    int iType = Convert.ToInt32(getValueMachine("Import.Type", "0"));
-                    return iType;
+                    return Convert.ToInt32(getValueMachine("Import.Type", "0"));
                 }
                 catch { }
                 return 0;
@@ -1051,8 +1044,7 @@ namespace DalmeRex
         {
             get
             {
-                CalibrationGasList GasList = new CalibrationGasList(this);
-                return GasList;
+                return new CalibrationGasList(this);
             }
             set
             {
@@ -1064,8 +1056,7 @@ namespace DalmeRex
         {
             get
             {
-                ComplianceTestingFuelList FuelList = new ComplianceTestingFuelList(this);
-                return FuelList;
+                return new ComplianceTestingFuelList(this);
             }
             set
             {
@@ -1525,8 +1516,7 @@ namespace DalmeRex
             {
                 try
                 {
-                    int iSerialPort = Convert.ToInt32(getValue("Instrument.SerialPortLogger", "64"));
-                    return iSerialPort;
+                    return Convert.ToInt32(getValue("Instrument.SerialPortLogger", "64"));
                 }
                 catch { }
                 return 0;
@@ -1544,8 +1534,7 @@ namespace DalmeRex
             {
                 try
                 {
-                    int iSerialPort = Convert.ToInt32(getValue("Instrument.SerialPortFlexim", "1"));
-                    return iSerialPort;
+                    return Convert.ToInt32(getValue("Instrument.SerialPortFlexim", "1"));
                 }
                 catch { }
                 return 0;
@@ -1563,8 +1552,7 @@ namespace DalmeRex
             {
                 try
                 {
-                    int iColumns = Convert.ToInt32(getValue("Barcode.Columns", "2"));
-                    return iColumns;
+                    return Convert.ToInt32(getValue("Barcode.Columns", "2"));
                 }
                 catch { }
                 return 0;
@@ -1582,8 +1570,7 @@ namespace DalmeRex
             {
                 try
                 {
-                    int iLines = Convert.ToInt32(getValue("Barcode.Lines", "6"));
-                    return iLines;
+                    return Convert.ToInt32(getValue("Barcode.Lines", "6"));
                 }
                 catch { }
                 return 0;
@@ -1601,8 +1588,7 @@ namespace DalmeRex
             {
                 try
                 {
-                    int iFontSize = Convert.ToInt32(getValue("Barcode.FontSize", "10"));
-                    return iFontSize;
+                    return Convert.ToInt32(getValue("Barcode.FontSize", "10"));
                 }
                 catch { }
                 return 0;
@@ -1648,8 +1634,7 @@ namespace DalmeRex
                 const int iDefaultOnlinesplitter = 0;
                 try
                 {
-                    int Splitter = Convert.ToInt32(getValue("OnlineSplitter", iDefaultOnlinesplitter.ToString()));
-                    return Splitter;
+                    return Convert.ToInt32(getValue("OnlineSplitter", iDefaultOnlinesplitter.ToString()));
                 }
                 catch { }
                 return iDefaultOnlinesplitter;
@@ -1934,8 +1919,7 @@ namespace DalmeRex
             {
                 try
                 {
-                    int iGV = Convert.ToInt32(getValue("MiniDisplayForm.X", "-1"));
-                    return iGV;
+                    return Convert.ToInt32(getValue("MiniDisplayForm.X", "-1"));
                 }
                 catch { }
                 return -1;
@@ -1952,8 +1936,7 @@ namespace DalmeRex
             {
                 try
                 {
-                    int iGV = Convert.ToInt32(getValue("MiniDisplayForm.Y", "-1"));
-                    return iGV;
+                    return Convert.ToInt32(getValue("MiniDisplayForm.Y", "-1"));
                 }
                 catch { }
                 return -1;
@@ -2014,8 +1997,7 @@ namespace DalmeRex
             {
                 try
                 {
-                    int iComplianceTestingMethod = Convert.ToInt32(getValue("ComplianceTestingMethod", "0"));
-                    return iComplianceTestingMethod;
+                    return Convert.ToInt32(getValue("ComplianceTestingMethod", "0"));
                 }
                 catch { }
                 return 0;
@@ -2047,8 +2029,7 @@ namespace DalmeRex
             {
                 try
                 {
-                    int iComplianceReportParts = Convert.ToInt32(getValue("ComplianceReportParts", "255"));
-                    return iComplianceReportParts;
+                    return Convert.ToInt32(getValue("ComplianceReportParts", "255"));
                 }
                 catch { }
                 return 0;
@@ -2065,8 +2046,7 @@ namespace DalmeRex
             {
                 try
                 {
-                    int iComplianceCustomTemplate = Convert.ToInt32(getValue("ComplianceCustomTemplateType", "255"));
-                    return iComplianceCustomTemplate;
+                    return Convert.ToInt32(getValue("ComplianceCustomTemplateType", "255"));
                 }
                 catch { }
                 return 0;
