@@ -576,7 +576,7 @@ namespace DalmeRex
 		//#Wenn nicht möglich "-" zurückgeben
 		public string GetSystemIDFolderLocation(string strFolder, string strLocation)
 		{
-			string strInvalid = "-";
+			string strSystemID = "-";
 			string strSelect;
 			strSelect = "SELECT SystemID FROM CUSTOMER, SYSTEM WHERE Customer.CustomerIDShown = '" + strFolder.Replace("'", "''")
 				+ "' AND System.Identifier ='" + strLocation.Replace("'", "''") + "' AND Customer.CustomerID = System.CustomerID";
@@ -584,16 +584,16 @@ namespace DalmeRex
 			{
 				DbCommand command = m_database.Connection.CreateCommand();
 				command.CommandText = strSelect;
-				strInvalid = (string)command.ExecuteScalar();
+				strSystemID = (string)command.ExecuteScalar();
 			}
 			catch
 			{
 			}
-			if (strInvalid == null)
+			if (strSystemID == null)
 			{
-				strInvalid = "-";
+				strSystemID = "-";
 			}
-			return strInvalid;
+			return strSystemID;
 		}
 
 
@@ -862,10 +862,10 @@ namespace DalmeRex
 			{
 				DbCommand command = m_database.Connection.CreateCommand();
 				command.CommandText = strSelect;
-				string strSystemID2 = (string)command.ExecuteScalar();
-				if (strSystemID2.Length > 0)
+				string strSystemID = (string)command.ExecuteScalar();
+				if (strSystemID.Length > 0)
 				{
-					return strSystemID2;
+					return strSystemID;
 				}
 			}
 			catch
