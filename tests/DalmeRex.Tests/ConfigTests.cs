@@ -14,7 +14,7 @@ namespace DalmeRex.Tests
 {
     public class ConfigTests
     {
-        [Fact] // J11
+        [Fact]
         public void Settings_AreReadPerUserThenPerMachineThenDefault_ShortAndLong()
         {
             using (TestDatabase db = new TestDatabase())
@@ -42,7 +42,7 @@ namespace DalmeRex.Tests
             }
         }
 
-        [Fact] // J11: a setting that cannot be stored
+        [Fact] // a setting that cannot be stored
         public void SetValue_ShowsError3000WithTheKey_WhenTheSettingCannotBeStored()
         {
             using (TestDatabase db = new TestDatabase())
@@ -56,7 +56,7 @@ namespace DalmeRex.Tests
             }
         }
 
-        [Fact] // J12
+        [Fact]
         public void TypedSettings_StoreTheirValues_AndFallBackAsTheCodeSays()
         {
             using (TestDatabase db = new TestDatabase())
@@ -92,7 +92,7 @@ namespace DalmeRex.Tests
             }
         }
 
-        [Fact] // J12: the ID policy is refused while an ID is no number
+        [Fact] // the ID policy is refused while an ID is no number
         public void NumericIDPolicy_IsRefused_WhileAShownIDIsNoNumber()
         {
             using (TestDatabase db = new TestDatabase())
@@ -114,7 +114,7 @@ namespace DalmeRex.Tests
             }
         }
 
-        [Fact] // J12: Location
+        [Fact] // Location
         public void ShowOffsetFactor_IsOnInChinese()
         {
             using (TestDatabase db = new TestDatabase())
@@ -135,7 +135,7 @@ namespace DalmeRex.Tests
             }
         }
 
-        [Fact] // J13
+        [Fact]
         public void OwnerData_AndFormulaColumns()
         {
             using (TestDatabase db = new TestDatabase())

@@ -13,7 +13,7 @@ namespace DalmeRex.Tests
 {
     public class DatabaseTests
     {
-        [Fact] // J1, J3
+        [Fact]
         public void ConnectJET_OpensANewDatabaseWithTheSchema_AndDisconnects()
         {
             using (TestDatabase db = new TestDatabase(update: false))
@@ -30,7 +30,7 @@ namespace DalmeRex.Tests
             }
         }
 
-        [Fact] // J1: a file that is no database, and no file
+        [Fact] // a file that is no database, and no file
         public void ConnectJET_ShowsTheErrorAndAnswersCannotOpen_ForAFileThatIsNoDatabase()
         {
             string file = Path.GetTempFileName();
@@ -45,7 +45,7 @@ namespace DalmeRex.Tests
             File.Delete(file);
         }
 
-        [Fact] // J2
+        [Fact]
         public void ConnectSQL_CreatesTheDatabaseOnceWithTheCurrentLayout()
         {
             string instance = "Test" + Guid.NewGuid().ToString("N");
@@ -96,7 +96,7 @@ namespace DalmeRex.Tests
             }
         }
 
-        [Fact] // J4
+        [Fact]
         public void FillDataSet_SearchesWithWildcardsExactlyOrByPrefix()
         {
             using (TestDatabase db = new TestDatabase())
@@ -126,7 +126,7 @@ namespace DalmeRex.Tests
             }
         }
 
-        [Fact] // J5
+        [Fact]
         public void RowHelpers_ReadTypedValues_CountRows_AndBuildInserts()
         {
             using (TestDatabase db = new TestDatabase())
@@ -159,7 +159,7 @@ namespace DalmeRex.Tests
             }
         }
 
-        [Fact] // J6
+        [Fact]
         public void Delete_LogsTheReplikID_AndOldEntriesArePurged()
         {
             using (TestDatabase db = new TestDatabase())
@@ -182,7 +182,7 @@ namespace DalmeRex.Tests
             }
         }
 
-        [Fact] // J7
+        [Fact]
         public void UpdateTables_AddsTablesAndColumns_AndFillsTheShownIDs()
         {
             using (TestDatabase db = new TestDatabase(update: false))
@@ -201,7 +201,7 @@ namespace DalmeRex.Tests
             }
         }
 
-        [Fact] // J8
+        [Fact]
         public void Repair_CompactsIntoTheFile_KeepsABackup_AndReconnects()
         {
             using (TestDatabase db = new TestDatabase())
@@ -216,7 +216,7 @@ namespace DalmeRex.Tests
             }
         }
 
-        [Fact] // J9
+        [Fact]
         public void FullBackup_WritesTheCompressedDatabaseAndXMLFiles_AndKeepsTheNewestThree()
         {
             using (TestDatabase db = new TestDatabase())
@@ -247,7 +247,7 @@ namespace DalmeRex.Tests
             }
         }
 
-        [Fact] // J9: backup folder cannot be made
+        [Fact] // backup folder cannot be made
         public void FullBackup_AsksWhenTheBackupFolderCannotBeReached_AndStopsOnNo()
         {
             using (TestDatabase db = new TestDatabase())
@@ -262,7 +262,7 @@ namespace DalmeRex.Tests
             }
         }
 
-        [Fact] // J10
+        [Fact]
         public void IncrementalBackup_CopiesChangedXMLFiles_AndRestoreReturnsTheLastFullBackup()
         {
             using (TestDatabase db = new TestDatabase())

@@ -9,7 +9,7 @@ namespace DalmeRex.Tests
 {
     public class HeatingSystemTests
     {
-        [Fact] // J14
+        [Fact]
         public void Systems_AreInsertedReadUpdatedAndDeletedWithTheirData()
         {
             using (TestDatabase db = new TestDatabase())
@@ -64,7 +64,7 @@ namespace DalmeRex.Tests
             }
         }
 
-        [Fact] // J15: a database not yet updated has no SystemIDShown column
+        [Fact] // a database not yet updated has no SystemIDShown column
         public void IsSystemIDShownUsed_ShowsAQueryErrorAndAnswersUsed()
         {
             using (TestDatabase db = new TestDatabase(update: false))
@@ -75,7 +75,7 @@ namespace DalmeRex.Tests
             }
         }
 
-        [Fact] // J15
+        [Fact]
         public void SystemIDServices_ProposeCheckAndLookUpIDs()
         {
             using (TestDatabase db = new TestDatabase())
@@ -121,7 +121,7 @@ namespace DalmeRex.Tests
             }
         }
 
-        [Fact] // J16
+        [Fact]
         public void FillSystemData_ExportsPrefixedFieldsAndTheCityLine()
         {
             using (TestDatabase db = new TestDatabase())
@@ -140,7 +140,7 @@ namespace DalmeRex.Tests
             }
         }
 
-        [Fact] // J17
+        [Fact]
         public void DataSheet_IsWrittenAsXMLAndReadBack()
         {
             using (TestDatabase db = new TestDatabase())
@@ -162,7 +162,7 @@ namespace DalmeRex.Tests
             }
         }
 
-        [Fact] // J18
+        [Fact]
         public void SetSystemIDShown_ShowsTheSystemIDOfOldRecords()
         {
             using (TestDatabase db = new TestDatabase())
