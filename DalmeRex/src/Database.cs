@@ -277,7 +277,7 @@ namespace DalmeRex
 
 		public DataSet FillDataSet(string tableName, FieldList fieldList, bool bExact, bool bImplicitStern)
 		{
-			string strSQL = "SELECT * FROM " + tableName;;
+			string strSQL = "SELECT * FROM " + tableName;
 			bool bFirst = true;
 			for (int i = 0; i < fieldList.Count; i++ )
 			{
