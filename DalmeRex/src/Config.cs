@@ -415,11 +415,11 @@ namespace DalmeRex
         {
             get
             {
-                bool DefaultChinese = getValueMachine("System.ShowOffsetFactor", false.ToString()) == true.ToString();
+                bool IsSwitchedOn = getValueMachine("System.ShowOffsetFactor", false.ToString()) == true.ToString();
 
                 bool IsChinese = Location.ToString().ToLowerInvariant().Contains("zh");
 
-                if (DefaultChinese || IsChinese)
+                if (IsSwitchedOn || IsChinese)
                     return true;
                 else
                     return false;
