@@ -17,7 +17,7 @@ namespace ElnoRex
     /// Event handler for protocol events.
     /// </summary>
     /// <param name="sender">Sender of the event.</param>
-    /// <param name="systemChangedEvent">Event data.</param>
-    public delegate void ProtocolEventHandler(Object sender, ProtocolEventArgs systemChangedEvent);
+    /// <param name="protocolEventArgs">Event data.</param>
+    public delegate void ProtocolEventHandler(Object sender, ProtocolEventArgs protocolEventArgs);
     #endregion
 }
