@@ -22,7 +22,7 @@ namespace ZenlaLix.Common
 
             // Get the bit resolution of the current display adapter.
             pDC = User32.GetDC(hwnd);
-            nColorBits = Gdi32.GetDeviceCaps(pDC, 12);
+            nColorBits = Gdi32.GetDeviceCaps(pDC, Gdi32.BITSPIXEL);
             User32.ReleaseDC(hwnd, pDC);
 
             // If the color depth is 8-bit or less, return the ControlLightLight system color.
