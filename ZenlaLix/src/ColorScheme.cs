@@ -45,27 +45,27 @@ namespace ZenlaLix
         {
             add
             {
-                EventHandler handler2;
+                EventHandler previousHandler;
                 EventHandler eventHandler = m_eventHandler;
                 do
                 {
-                    handler2 = eventHandler;
-                    EventHandler handler3 = (EventHandler) Delegate.Combine(handler2, value);
-                    eventHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref m_eventHandler, handler3, handler2);
+                    previousHandler = eventHandler;
+                    EventHandler updatedHandler = (EventHandler) Delegate.Combine(previousHandler, value);
+                    eventHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref m_eventHandler, updatedHandler, previousHandler);
                 }
-                while (eventHandler != handler2);
+                while (eventHandler != previousHandler);
             }
             remove
             {
-                EventHandler handler2;
+                EventHandler previousHandler;
                 EventHandler eventHandler = m_eventHandler;
                 do
                 {
-                    handler2 = eventHandler;
-                    EventHandler handler3 = (EventHandler) Delegate.Remove(handler2, value);
-                    eventHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref m_eventHandler, handler3, handler2);
+                    previousHandler = eventHandler;
+                    EventHandler updatedHandler = (EventHandler) Delegate.Remove(previousHandler, value);
+                    eventHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref m_eventHandler, updatedHandler, previousHandler);
                 }
-                while (eventHandler != handler2);
+                while (eventHandler != previousHandler);
             }
         }
 
