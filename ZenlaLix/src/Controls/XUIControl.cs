@@ -22,13 +22,13 @@ namespace ZenlaLix.Controls
         /// <summary>Стиль</summary>
         public enum Schemes { Blue, OliveGreen, Silver, Green, Red };
 
-        private System.Drawing.Rectangle[] rects0;
+        private System.Drawing.Rectangle[] sideRects;
         /// <summary>
         /// Eight 2×2 squares, two per corner, that PaintDisabled and PaintBorder fill in
         /// translucent colours to soften the corners. The field is assigned only in CreateRegion,
         /// so painting relies on that having run first.
         /// </summary>
-        private Rectangle[] rects1;
+        private Rectangle[] cornerRects;
         private Schemes scheme;
 
         /// <summary>
@@ -48,8 +48,8 @@ namespace ZenlaLix.Controls
         /// <summary>Конструктор</summary>
         /// <param name="rm">Ресурсы</param>
         /// <param name="name">Имя ресурсного ключа</param>
-        /// <param name="l_scheme">Стиль</param>
-        public TButtonEx(ResourceManager rm, string name, Schemes l_scheme)
+        /// <param name="buttonScheme">Стиль</param>
+        public TButtonEx(ResourceManager rm, string name, Schemes buttonScheme)
         {
             // The caption key is "Button." + name + ".Text"; with no resource manager the caption
             // is left as the base sets it.
@@ -70,7 +70,7 @@ namespace ZenlaLix.Controls
                     m_toolTip.SetToolTip(this, helpText);
                 }
             }
-            scheme = l_scheme;
+            scheme = buttonScheme;
         }
         /// <summary>Обработчик события Dispose</summary>
         protected override void Dispose(bool disposing)
@@ -132,7 +132,7 @@ namespace ZenlaLix.Controls
             g.DrawLine(brdPen, 1, Y - 3, 2, Y - 2);
             g.DrawLine(brdPen, X - 2, 2, X - 3, 1);
             g.DrawLine(brdPen, X - 2, Y - 3, X - 3, Y - 2);
-            g.FillRectangles(hlBrush, rects1);
+            g.FillRectangles(hlBrush, cornerRects);
             hlPen.Dispose();
             brdPen.Dispose();
             hlBrush.Dispose();
@@ -153,7 +153,7 @@ namespace ZenlaLix.Controls
         /// <summary>
         /// Draws the frame one pixel inside the control. Solid gl_brd edges run from 3 to X-4 along
         /// each side, each corner gets a wh_brd diagonal and a shorter translucent br_brd diagonal,
-        /// and the rects1 squares are filled last. Silver has no branch of its own and uses the
+        /// and the cornerRects squares are filled last. Silver has no branch of its own and uses the
         /// Blue colours.
         /// </summary>
         private void PaintBorder(Graphics g, int X, int Y)
@@ -200,7 +200,7 @@ namespace ZenlaLix.Controls
             g.DrawLine(gl_brd, 3, Y - 2, X - 4, Y - 2);
             g.DrawLine(gl_brd, 1, 3, 1, Y - 4);
             g.DrawLine(gl_brd, X - 2, 3, X - 2, Y - 4);
-            g.FillRectangles(edgeBrush, rects1);
+            g.FillRectangles(edgeBrush, cornerRects);
             edgeBrush.Dispose();
             gl_brd.Dispose();
             wh_brd.Dispose();
@@ -299,24 +299,24 @@ namespace ZenlaLix.Controls
             // Derives the corner squares and the window region from Width and Height as they are
             // when this runs.
             int X = this.Width, Y = this.Height;
-            rects0 = new Rectangle[2];
-            rects0[0] = new Rectangle(2, 4, 2, Y - 8);
-            rects0[1] = new Rectangle(X - 4, 4, 2, Y - 8);
+            sideRects = new Rectangle[2];
+            sideRects[0] = new Rectangle(2, 4, 2, Y - 8);
+            sideRects[1] = new Rectangle(X - 4, 4, 2, Y - 8);
 
-            rects1 = new Rectangle[8];
+            cornerRects = new Rectangle[8];
             // Each corner gets two 2×2 squares that overlap diagonally; top left uses (2,1) and
             // (1,2), and the other corners mirror these against X and Y.
-            rects1[0] = new Rectangle(2, 1, 2, 2);
-            rects1[1] = new Rectangle(1, 2, 2, 2);
+            cornerRects[0] = new Rectangle(2, 1, 2, 2);
+            cornerRects[1] = new Rectangle(1, 2, 2, 2);
 
-            rects1[2] = new Rectangle(X - 4, 1, 2, 2);
-            rects1[3] = new Rectangle(X - 3, 2, 2, 2);
+            cornerRects[2] = new Rectangle(X - 4, 1, 2, 2);
+            cornerRects[3] = new Rectangle(X - 3, 2, 2, 2);
 
-            rects1[4] = new Rectangle(2, Y - 3, 2, 2);
-            rects1[5] = new Rectangle(1, Y - 4, 2, 2);
+            cornerRects[4] = new Rectangle(2, Y - 3, 2, 2);
+            cornerRects[5] = new Rectangle(1, Y - 4, 2, 2);
 
-            rects1[6] = new Rectangle(X - 4, Y - 3, 2, 2);
-            rects1[7] = new Rectangle(X - 3, Y - 4, 2, 2);
+            cornerRects[6] = new Rectangle(X - 4, Y - 3, 2, 2);
+            cornerRects[7] = new Rectangle(X - 3, Y - 4, 2, 2);
 
             // Twelve points trace the outline with a one-pixel notch at each corner. For 130 by 23
             // they run (1,0), (129,0), (129,1), (130,1), (130,22) and onward, so the four corner
