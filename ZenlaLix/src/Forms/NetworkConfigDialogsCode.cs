@@ -59,18 +59,18 @@ namespace ZenlaLix.Forms
       m_listPrinters.Height = 200;
       m_panel.Controls.Add(m_listPrinters);
 
-      int n = 256;
-      StringBuilder dp = new StringBuilder(n);
-      GetDefaultPrinter(dp, ref n);
+      int bufferSize = 256;
+      StringBuilder defaultPrinter = new StringBuilder(bufferSize);
+      GetDefaultPrinter(defaultPrinter, ref bufferSize);
 
-      int dindex = 0;
+      int defaultIndex = 0;
 
-      foreach (String sp in PrinterSettings.InstalledPrinters)
+      foreach (String printer in PrinterSettings.InstalledPrinters)
       {
-        m_listPrinters.Items.Add(sp);
-        if (sp == dp.ToString())
+        m_listPrinters.Items.Add(printer);
+        if (printer == defaultPrinter.ToString())
         {
-          dindex = m_listPrinters.Items.Count - 1;
+          defaultIndex = m_listPrinters.Items.Count - 1;
         }
       }
 
@@ -113,8 +113,8 @@ namespace ZenlaLix.Forms
       };
 
       // select the default printer initially
-      if(dindex < m_listPrinters.Items.Count)
-        m_listPrinters.SelectedIndex = dindex;
+      if(defaultIndex < m_listPrinters.Items.Count)
+        m_listPrinters.SelectedIndex = defaultIndex;
 
       Width = m_buttonCancel.Right + (int)(20.0f * UIDefaults.ScaleFactor);
       Height = m_buttonOK.Bottom + 35 + (int)(40.0f * UIDefaults.ScaleFactor);
