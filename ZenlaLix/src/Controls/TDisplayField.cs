@@ -84,12 +84,12 @@ namespace ZenlaLix.Controls
 					if ( v > fMax) m_strMax = m_strValue;
 					m_fSum += v;
 					m_iCount ++;
-					float f = m_fSum / m_iCount;
+					float fMean = m_fSum / m_iCount;
 
-					int k = 0;
-					int i = m_strValue.IndexOf(System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-					if( i >= 0) k = -i + m_strValue.Length - 1;
-					m_strMean = f.ToString("F" + k);
+					int iDecimals = 0;
+					int iSeparator = m_strValue.IndexOf(System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
+					if( iSeparator >= 0) iDecimals = -iSeparator + m_strValue.Length - 1;
+					m_strMean = fMean.ToString("F" + iDecimals);
 
 					Invalidate();
 				} catch {
