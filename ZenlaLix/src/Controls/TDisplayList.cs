@@ -104,7 +104,7 @@ namespace ZenlaLix.Controls
 			m_widthColumn2 = 0;
 			m_heightLine = 0;
 
-			int searchCount = 0;
+			int shownLines = 0;
 
 			Graphics g = this.CreateGraphics();
 			for(int i=0; i<m_fieldList.Count; i++){
@@ -129,14 +129,14 @@ namespace ZenlaLix.Controls
 						m_widthColumn2 = (int) sizeF1.Width;
 					if(sizeF1.Height > m_heightLine) m_heightLine = (int)sizeF1.Height;
 
-					searchCount ++;
+					shownLines ++;
 				}
 			}
 
 			if( m_autoSize){
 				if(m_widthColumn1 > 0 || m_widthColumn2 > 0)
 					Width = m_widthColumn1 + m_widthColumn2 + 30;
-				Height = (m_heightLine + 2) * searchCount;
+				Height = (m_heightLine + 2) * shownLines;
 			}
 			g.Dispose();
 
@@ -166,7 +166,7 @@ namespace ZenlaLix.Controls
 			Graphics g = e.Graphics;
 			base.OnPaint(e);
 
-			int searchCount = 0;
+			int shownLines = 0;
 			Font underLineFont = new Font(this.Font, FontStyle.Underline);
 			m_emailRectangle.Clear();
 			m_emailAddress.Clear();
@@ -192,14 +192,14 @@ namespace ZenlaLix.Controls
 							Rectangle field0 =
 								new Rectangle(
 									0,
-									(m_heightLine +2) * searchCount,
+									(m_heightLine +2) * shownLines,
 									m_widthColumn1 + 15,
 									m_heightLine + 2);
 
 							Rectangle field1 =
 								new Rectangle(
 									m_widthColumn1 + 15,
-									(m_heightLine +2) * searchCount,
+									(m_heightLine +2) * shownLines,
 									this.Width - m_widthColumn1 - 15,
 									m_heightLine + 2);
 
@@ -225,7 +225,7 @@ namespace ZenlaLix.Controls
 								SizeF sizeF = g.MeasureString(strField, underLineFont);
 								Rectangle emailField = new Rectangle(
 									m_widthColumn1 + 15,
-									(m_heightLine +2) * searchCount,
+									(m_heightLine +2) * shownLines,
 									(int) sizeF.Width,
 									m_heightLine + 2);
 
@@ -248,7 +248,7 @@ namespace ZenlaLix.Controls
 									stringFormat);
 							}
 
-							searchCount ++;
+							shownLines ++;
 						}
 					}
 				}
