@@ -33,9 +33,7 @@ namespace ZenlaLix.Controls
 		}
 		private void OnKeyUp(object sender, KeyEventArgs e)
 		{
-			Keys keys = e.KeyCode;
-
-			switch( keys )
+			switch( e.KeyCode )
 			{
 				case Keys.Back:
 				case Keys.Left:
@@ -55,8 +53,8 @@ namespace ZenlaLix.Controls
 				int iFindIndex = this.FindString( searchText );
 				if( iFindIndex >= 0 )
 				{
-					object i = this.Items[ iFindIndex ];
-					string item = this.GetItemText( i );
+					object foundItem = this.Items[ iFindIndex ];
+					string item = this.GetItemText( foundItem );
 					string suffixText = item.Substring( searchText.Length );
 					base.Text = searchText + suffixText;
 					this.SelectionStart = searchText.Length;
