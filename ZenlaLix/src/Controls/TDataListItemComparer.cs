@@ -37,27 +37,27 @@ namespace ZenlaLix.Controls
 				}
 				case TColumnOrder.numeric:
 				{
-					double x2 = 0;
-					double y2 = 0;
+					double dX = 0;
+					double dY = 0;
 					try
 					{
-						x2 = Convert.ToDouble( strX );
+						dX = Convert.ToDouble( strX );
 					}
 					catch
 					{
-						x2 = double.NegativeInfinity;
+						dX = double.NegativeInfinity;
 					}
 					try
 					{
-						y2 = Convert.ToDouble( ((ListViewItem)y).SubItems[col].Text );
+						dY = Convert.ToDouble( ((ListViewItem)y).SubItems[col].Text );
 					}
 					catch
 					{
-						y2 = double.NegativeInfinity;
+						dY = double.NegativeInfinity;
 					}
-					if( x2 > y2 )
+					if( dX > dY )
 						result = 1;
-					if( x2 == y2 )
+					if( dX == dY )
 						result = 0;
 					break;
 				}
@@ -65,11 +65,11 @@ namespace ZenlaLix.Controls
 				{
 					try
 					{
-						DateTime x2, y2;
-						DateTime.TryParse( ((ListViewItem)x).SubItems[col].Text, out x2 );
-						DateTime.TryParse( ((ListViewItem)y).SubItems[col].Text, out y2 );
+						DateTime dateX, dateY;
+						DateTime.TryParse( ((ListViewItem)x).SubItems[col].Text, out dateX );
+						DateTime.TryParse( ((ListViewItem)y).SubItems[col].Text, out dateY );
 
-						result = System.DateTime.Compare( x2, y2 );
+						result = System.DateTime.Compare( dateX, dateY );
 					}
 					catch
 					{
