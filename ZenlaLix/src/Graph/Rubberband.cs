@@ -69,7 +69,7 @@ namespace ZenlaLix.Graph
       hPen = CreatePen(m_penStyleDot, 1, BLACK_PEN);
       SetROP2(hDC, R2_NOTXORPEN);
       IntPtr hOldPen = SelectObject(hDC, hPen);
-      IntPtr hBrush = SelectObject(hDC, GetStockObject((int)NULL_BRUSH));
+      IntPtr hBrush = SelectObject(hDC, GetStockObject(NULL_BRUSH));
       Rectangle(hDC, X1, Y1, X2, Y2);
       SelectObject(hDC, hBrush);
       SelectObject(hDC, hOldPen);
@@ -86,7 +86,7 @@ namespace ZenlaLix.Graph
       solidPen = CreatePen(PenStyles.PS_SOLID, 1, BLACK_PEN);
       SetROP2(hDC, R2_NOTMERGEPEN);
       IntPtr hOldPen = SelectObject(hDC, solidPen);
-      IntPtr hBrush = SelectObject(hDC, GetStockObject((int)NULL_BRUSH));
+      IntPtr hBrush = SelectObject(hDC, GetStockObject(NULL_BRUSH));
       MoveToEx(hDC, X1, Y1, IntPtr.Zero);
       LineTo(hDC, X2, Y2);
       SelectObject(hDC, hBrush);
@@ -97,7 +97,7 @@ namespace ZenlaLix.Graph
 
     private static int RGB(int R, int G, int B)
     {
-      return (int)R | (int)(G << 8) | (int)(B << 16);
+      return R | (G << 8) | (B << 16);
     }
   }
 }
