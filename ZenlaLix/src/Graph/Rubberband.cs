@@ -10,7 +10,7 @@ namespace ZenlaLix.Graph
 
   internal class Rubberband
   {
-    PenStyles m_penStyleDot;
+    PenStyles m_penStyle;
     private int NULL_BRUSH = 5;
     private int R2_NOTXORPEN = 10;
     private const int R2_NOTMERGEPEN = 2;
@@ -43,7 +43,7 @@ namespace ZenlaLix.Graph
 
     public Rubberband()
     {
-      m_penStyleDot = PenStyles.PS_DOT;
+      m_penStyle = PenStyles.PS_DOT;
     }
 
     //  public properties
@@ -51,12 +51,12 @@ namespace ZenlaLix.Graph
     {
       get
       {
-        return m_penStyleDot;
+        return m_penStyle;
       }
 
       set
       {
-        m_penStyleDot = value;
+        m_penStyle = value;
       }
     }
 
@@ -66,7 +66,7 @@ namespace ZenlaLix.Graph
       IntPtr hPen;
 
       IntPtr hDC = grp.GetHdc();
-      hPen = CreatePen(m_penStyleDot, 1, BLACK_PEN);
+      hPen = CreatePen(m_penStyle, 1, BLACK_PEN);
       SetROP2(hDC, R2_NOTXORPEN);
       IntPtr hOldPen = SelectObject(hDC, hPen);
       IntPtr hBrush = SelectObject(hDC, GetStockObject(NULL_BRUSH));
