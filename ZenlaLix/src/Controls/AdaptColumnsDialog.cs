@@ -55,12 +55,12 @@ namespace ZenlaLix.Controls
 
 			SuspendLayout();
 
-			UltraToolbarsManager  m_ToolbarsManager = new UltraToolbarsManager();
+			UltraToolbarsManager  toolbarsManager = new UltraToolbarsManager();
 			// Docked within this form, the toolbars manager draws the form's frame in the rounded
 			// Office 2007 style.
-			m_ToolbarsManager.Office2007UICompatibility = true;
-			m_ToolbarsManager.FormDisplayStyle = Infragistics.Win.UltraWinToolbars.FormDisplayStyle.RoundedSizable;
-			m_ToolbarsManager.DockWithinContainer = this;
+			toolbarsManager.Office2007UICompatibility = true;
+			toolbarsManager.FormDisplayStyle = Infragistics.Win.UltraWinToolbars.FormDisplayStyle.RoundedSizable;
+			toolbarsManager.DockWithinContainer = this;
 
 			// Icon
 			this.Icon = (Icon)rm.GetObject("ObberaIcon");
