@@ -74,16 +74,16 @@ namespace ZenlaLix.Controls
       string tabNames = Localize.GetText(rm, "AllSearchChars");
       string allTabText = Localize.GetText(rm, "All");
 
-      UltraTab t = this.Tabs.Add("*", allTabText);
-      t.ToolTipText = help;
+      UltraTab tab = this.Tabs.Add("*", allTabText);
+      tab.ToolTipText = help;
 
       // Each character of the localized string becomes one tab, used as both its key and its
       // caption.
       for (int i=0;i<tabNames.Length;i++)
       {
         string key = tabNames.Substring(i,1);
-        t = this.Tabs.Add(key, key);
-        t.ToolTipText = help;
+        tab = this.Tabs.Add(key, key);
+        tab.ToolTipText = help;
       }
 
       this.Height = 23;
