@@ -127,14 +127,14 @@ namespace ZenlaLix
 				int iLeftFirst = -10000;
 				if (m_fLowerBound >= 0 && m_fLowerBound <= 1)
 				{
-					iLeftFirst = (int)((float)(10 * widTen * m_fLowerBound));
+					iLeftFirst = (int)(10 * widTen * m_fLowerBound);
 				}
 
 				// Berechne Einheit für HigherBound
 				int iLeftSecond = -10000;
 				if (m_fHigherBound >= 0 && m_fHigherBound <= 1)
 				{
-					iLeftSecond = (int)((float)(10 * widTen * m_fHigherBound));
+					iLeftSecond = (int)(10 * widTen * m_fHigherBound);
 				}
 				
 				// Berechne Farben für Wert und Fußpunkt
@@ -146,11 +146,11 @@ namespace ZenlaLix
 
 				if (m_fValue >= 0 && m_fValue <= 1)
 				{
-					iPointValPos = (int)((float)((10 * m_fValue) * widTen));
+					iPointValPos = (int)((10 * m_fValue) * widTen);
 				}
 				if (m_fFooterValue >= 0 && m_fFooterValue <= 1)
 				{
-					iPointFootValPos = (int)((float)((10 * m_fFooterValue) * widTen));
+					iPointFootValPos = (int)((10 * m_fFooterValue) * widTen);
 				}
 
 				// Einfärben
@@ -192,7 +192,7 @@ namespace ZenlaLix
 						{
 							// m korrespondiert mit der x-Koordinate
 							// Y-Achse zeigt nach unten !
-							double val = Math.Asin((double)((double)(iOvalHeight - m) / (double)iOvalHeight));
+							double val = Math.Asin((double)(iOvalHeight - m) / (double)iOvalHeight);
 							double cosVal = Math.Cos(val);
 							iMin = (int)((1.0 - cosVal) * iOvalHeight);
 						}
@@ -200,7 +200,7 @@ namespace ZenlaLix
 						if (m > (10 * widTen) - iOvalHeight)
 						{
 							// m korrespondiert mit der x-Koordinate
-							double val = Math.Asin((double)((double)(m - ((10 * widTen) - iOvalHeight)) / (double)iOvalHeight));
+							double val = Math.Asin((double)(m - ((10 * widTen) - iOvalHeight)) / (double)iOvalHeight);
 							double cosVal = Math.Cos(val);
 							iMin = (int)((1.0 - cosVal) * iOvalHeight);
 						}
