@@ -98,9 +98,9 @@ namespace ZenlaLix
 				// Oberer Rand des Ovals
 				int marginTop = (int)(0.2 * m_iHeight);
 				// Oberer Rand des Vierecks
-				int ostart = (int)(0.42 * m_iHeight);
+				int rectTop = (int)(0.42 * m_iHeight);
 				// Unterer Rand des Vierecks
-				int end = (int)(0.58 * m_iHeight);
+				int rectBottom = (int)(0.58 * m_iHeight);
 				// Unterer Rand des Ovals
 				int marginBottom = (int)(0.8* m_iHeight);
 				// Berechne Hoehe des Ovals
@@ -222,8 +222,8 @@ namespace ZenlaLix
 						// Male Viereck
 						using(Pen p = new Pen(colorLine, 1))
 						{
-							graphics.DrawLine(p, m + widTen, marginTop + iMin, m + widTen, ostart);
-							graphics.DrawLine(p, m + widTen, end , m + widTen, marginBottom - iMin);
+							graphics.DrawLine(p, m + widTen, marginTop + iMin, m + widTen, rectTop);
+							graphics.DrawLine(p, m + widTen, rectBottom , m + widTen, marginBottom - iMin);
 						}
 
 						if (m == iPointValPos)
@@ -323,12 +323,12 @@ namespace ZenlaLix
 				// Schreibe die Labels in die Mitte des Bandes
 				if (m_strLabels != null)
 				{
-					int num = m_strLabels.Length;
-					for(int i = 0; i < num; i++)
+					int labelCount = m_strLabels.Length;
+					for(int i = 0; i < labelCount; i++)
 					{
 						SizeF stringSize = graphics.MeasureString(m_strLabels[i], font);
 						float fWidth = stringSize.Width;
-						Rectangle rect = new Rectangle(widTen + ((i * 10 * widTen) / Math.Max(num - 1, 1)) - ((int)(fWidth - 10.0f) / 2), ostart, (int)(fWidth + 10.0f), end - ostart);
+						Rectangle rect = new Rectangle(widTen + ((i * 10 * widTen) / Math.Max(labelCount - 1, 1)) - ((int)(fWidth - 10.0f) / 2), rectTop, (int)(fWidth + 10.0f), rectBottom - rectTop);
 						StringFormat sf = new StringFormat();
 						sf.Alignment = StringAlignment.Center;
 						sf.LineAlignment = StringAlignment.Center;
