@@ -679,8 +679,8 @@ namespace ZenlaLix.DisplayOrder
 				int iCanID = 0;
 				bool bSelected = false;
 
-				StringReader ssr = new StringReader(strText);
-				XmlTextReader readerXML = new XmlTextReader(ssr);
+				StringReader stringReader = new StringReader(strText);
+				XmlTextReader readerXML = new XmlTextReader(stringReader);
 				readerXML.XmlResolver = null;
 
 				while(readerXML.Read())
@@ -745,7 +745,7 @@ namespace ZenlaLix.DisplayOrder
 				} // end while
 
 				readerXML.Close();
-				ssr.Close();
+				stringReader.Close();
 
 			} // end if
 
