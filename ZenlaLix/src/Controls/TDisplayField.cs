@@ -140,13 +140,12 @@ namespace ZenlaLix.Controls
 
 			while(true){
 				using(Font font = new Font(this.Font.Name, iFirst, FontStyle.Bold, GraphicsUnit.Pixel)){
-					int realiFirst = iFirst;
 					if(iFirst > 10 && g.MeasureString(Value, font).Width > this.Width-6){
 						iFirst -= 2;
 						continue;
 					}
 
-					Font largeFont = new Font(this.Font.Name, realiFirst, FontStyle.Bold|FontStyle.Italic, GraphicsUnit.Pixel);
+					Font largeFont = new Font(this.Font.Name, iFirst, FontStyle.Bold|FontStyle.Italic, GraphicsUnit.Pixel);
 					Font smallFont = new Font(this.Font.Name, iSecond, FontStyle.Regular, GraphicsUnit.Pixel);
 
 					StringFormat sf = new StringFormat();
