@@ -267,14 +267,14 @@ namespace ZenlaLix
 					
 					if (m_fValue < 0.5)
 					{
-						int offBand2 = (int)(widTen + (10.0 * (m_fValue + 0.02) * widTen));
-						Rectangle rect = new Rectangle(offBand2, 0, iHDis, marginTop);
+						int iTextX = (int)(widTen + (10.0 * (m_fValue + 0.02) * widTen));
+						Rectangle rect = new Rectangle(iTextX, 0, iHDis, marginTop);
 						graphics.DrawString(m_strText, font, Brushes.Black, rect);
 					}
 					else
 					{
-						int offBand2 = (int)(widTen + (10.0 * (m_fValue - 0.02) * widTen));
-						Rectangle rect = new Rectangle(offBand2 - iHDis, 0, iHDis, marginTop);
+						int iTextX = (int)(widTen + (10.0 * (m_fValue - 0.02) * widTen));
+						Rectangle rect = new Rectangle(iTextX - iHDis, 0, iHDis, marginTop);
 						graphics.DrawString(m_strText, font, Brushes.Black, rect);
 					}
 				}
@@ -308,14 +308,14 @@ namespace ZenlaLix
 					
 					if (m_fFooterValue < 0.5)
 					{
-						int offBand2Foot = (int)(widTen + (10.0 * (m_fFooterValue + 0.02) * widTen));
-						Rectangle rect = new Rectangle(offBand2Foot, iPointOval, iHDisFoot, m_iHeight - iPointOval);
+						int iFootTextX = (int)(widTen + (10.0 * (m_fFooterValue + 0.02) * widTen));
+						Rectangle rect = new Rectangle(iFootTextX, iPointOval, iHDisFoot, m_iHeight - iPointOval);
 						graphics.DrawString(m_strFooterText, font, Brushes.Black, rect);
 					}
 					else
 					{
-						int offBand2Foot = (int)(widTen + (10.0 * (m_fFooterValue - 0.02) * widTen));
-						Rectangle rect = new Rectangle(offBand2Foot - iHDisFoot, iPointOval, iHDisFoot, m_iHeight - iPointOval);
+						int iFootTextX = (int)(widTen + (10.0 * (m_fFooterValue - 0.02) * widTen));
+						Rectangle rect = new Rectangle(iFootTextX - iHDisFoot, iPointOval, iHDisFoot, m_iHeight - iPointOval);
 						graphics.DrawString(m_strFooterText, font, Brushes.Black, rect);
 					}
 				}
