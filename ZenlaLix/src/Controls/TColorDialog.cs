@@ -29,7 +29,7 @@ namespace ZenlaLix.Controls
 			KnownColor.Sienna, KnownColor.SaddleBrown, KnownColor.Maroon, KnownColor.DarkRed, KnownColor.Brown, KnownColor.Firebrick
 		};
 
-		private Panel[] panel;
+		private Panel[] m_panels;
 		private ToolTip m_toolTip;
 		private Color m_colorPreview = Color.Transparent;
 		private Color[]		m_colors;
@@ -59,7 +59,7 @@ namespace ZenlaLix.Controls
 			m_colors[m_knownColor.Length] = Color.FromArgb( 255,182,1 );
 			m_colors[m_knownColor.Length+1] = Color.FromArgb( 255,226,154 );
 
-			panel = new Panel[m_colors.Length];
+			m_panels = new Panel[m_colors.Length];
 			BuildPalette();
 
 			Button buttonCancel = new Button();
@@ -113,11 +113,11 @@ namespace ZenlaLix.Controls
 
 			for( int i = 0; i < m_colors.Length; i++ )
 			{
-				panel[i] = new Panel();
-				panel[i].Height = iHeight;
-				panel[i].Width = iWidth;
-				panel[i].Location = new Point( iLeft, iTop );
-				this.Controls.Add( panel[i] );
+				m_panels[i] = new Panel();
+				m_panels[i].Height = iHeight;
+				m_panels[i].Width = iWidth;
+				m_panels[i].Location = new Point( iLeft, iTop );
+				this.Controls.Add( m_panels[i] );
 
 				if( iLeft < (iHeight + iBorderGap) * (m_iColumns -1) )
 					iLeft += (iHeight + iBorderGap);
@@ -136,13 +136,13 @@ namespace ZenlaLix.Controls
 				{
 					strColorName = "obbera";
 				}
-				m_toolTip.SetToolTip( panel[i], strColorName );
-				panel[i].BackColor = m_colors[i];
-				panel[i].MouseEnter += new EventHandler(OnMouseEnterPanel);
-				panel[i].MouseLeave += new EventHandler(OnMouseLeavePanel);
-				panel[i].MouseDown += new MouseEventHandler(OnMouseDownPanel);
-				panel[i].MouseUp += new MouseEventHandler(OnMouseUpPanel);
-				panel[i].Paint += new PaintEventHandler(OnPanelPaint);
+				m_toolTip.SetToolTip( m_panels[i], strColorName );
+				m_panels[i].BackColor = m_colors[i];
+				m_panels[i].MouseEnter += new EventHandler(OnMouseEnterPanel);
+				m_panels[i].MouseLeave += new EventHandler(OnMouseLeavePanel);
+				m_panels[i].MouseDown += new MouseEventHandler(OnMouseDownPanel);
+				m_panels[i].MouseUp += new MouseEventHandler(OnMouseUpPanel);
+				m_panels[i].Paint += new PaintEventHandler(OnPanelPaint);
 			}
 		}
 		private void OnButtonCancel(object sender, EventArgs e)
