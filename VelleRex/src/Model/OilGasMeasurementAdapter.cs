@@ -43,7 +43,7 @@ namespace VelleRex.Model
 
                     if (ProtocolAdapter.IgnoredChannelId == value.Key.Id)
                         continue;
-                    if (138 == protocolData.Type && 33 == channel.Id)
+                    if ((int)MeasurementType.Draught == protocolData.Type && 33 == channel.Id)
                         continue;
                     types.Add((ItemsChoiceType)channel.Id);
                     objects.Add(adapter.Adapt(value));

@@ -25,7 +25,7 @@ namespace VelleRex.Model.Obbera330_2010 {
         }
 
         protected override object TransformMeasurement(object measurement, Int32 protocolType) {
-            if (137 == protocolType) {
+            if ((int)MeasurementType.SmokeNumbers == protocolType) {
                 var oilGasMeasurement = (OilGasMeasType)measurement;
 
                 var oilDerivateIndex = -1;
