@@ -156,8 +156,7 @@ namespace VelleRex
 		/// </summary>
 		protected static void LocateAndExecuteCommand(string[] args)
 		{
-            IEnumerable<Command> commands = GetCommands();
-			CommandDispatcher.DispatchCommand(commands, args);
+			CommandDispatcher.DispatchCommand(GetCommands(), args);
         }
 
 		/// <summary>

@@ -126,8 +126,7 @@ namespace VelleRex.Model
         }
         protected string CutToLength(string input, int desiredLength)
         {
-            string result = input.Substring(0, Math.Min(input.Length, desiredLength));
-            return result;
+            return input.Substring(0, Math.Min(input.Length, desiredLength));
         }
     }
 

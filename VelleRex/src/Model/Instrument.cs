@@ -857,8 +857,7 @@ namespace VelleRex.Model
                         throw new ObjectDisposedException(GetType().Name);
                     }
 
-                    Xml.FireplaceType fp = OnlineValuesAdapter.Adapt(null);
-                    return fp;
+                    return OnlineValuesAdapter.Adapt(null);
                 }
 
                 /** Updates the error state of the device. */

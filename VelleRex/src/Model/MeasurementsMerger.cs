@@ -53,10 +53,8 @@ namespace VelleRex.Model
 
             foreach (T m in measurements)
             {
-                IMeasurementType<TChoice> mType
-                    = m as IMeasurementType<TChoice>;
-                TChoice[] items = mType.ItemsElementName;
-                object[] values = mType.Items;
+                TChoice[] items = m.ItemsElementName;
+                object[] values = m.Items;
 
                 for (int i = 0; i < items.Length; i++)
                 {

@@ -37,8 +37,7 @@ namespace VelleRex.Xml
 
                 foreach (float value in values)
                 {
-                    float roundedValue = value;
-                    strings.Add(roundedValue.ToString(NumberFormatInfo.InvariantInfo));
+                    strings.Add(value.ToString(NumberFormatInfo.InvariantInfo));
                 }
 
                 return string.Join(@" ", strings.ToArray());
