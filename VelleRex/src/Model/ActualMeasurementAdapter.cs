@@ -65,7 +65,7 @@ namespace VelleRex.Model
 				result.Channels.Add(channelData);
 				
 				// build value
-				Tuple<float, Xml.ErrorType> measuredValues = this.ExtractMeasuredValue(measurementValue.ValueAsString);
+				Tuple<float, Xml.ErrorType> measuredValue = this.ExtractMeasuredValue(measurementValue.ValueAsString);
 				Xml.ErrorType errorValue = Xml.ErrorType.ERR_NONE;
 				try {
 					errorValue = SafeGetValue<Xml.ErrorType>(measurementValue.Error);
@@ -73,7 +73,7 @@ namespace VelleRex.Model
 					channelData.Id = ProtocolAdapter.IgnoredChannelId;
 				}
 				
-				result.Measurements[0].MeasuredValues[channelData] = new Tuple<float, ErrorType>(measuredValues.Item1, Xml.ErrorType.ERR_NONE == errorValue ? measuredValues.Item2 : errorValue);
+				result.Measurements[0].MeasuredValues[channelData] = new Tuple<float, ErrorType>(measuredValue.Item1, Xml.ErrorType.ERR_NONE == errorValue ? measuredValue.Item2 : errorValue);
 			}
 			
 			return result;

@@ -48,18 +48,18 @@ namespace VelleRex.Model
                 else
                 {
                     bool noError = false;
-                    int cept = 0;
+                    int validCount = 0;
                     float sum = 0.0f;
                     foreach (var measurement in protocolData.Measurements)
                     {
                         if (ErrorType.ERR_NONE == measurement.MeasuredValues[channel].Item2)
                         {
-                            cept++;
+                            validCount++;
                             sum = sum + measurement.MeasuredValues[channel].Item1;
                             noError = true;
                         }
                     }
-                    sum = sum / cept;
+                    sum = sum / validCount;
                     values[channel] = new Tuple<float, ErrorType>(sum, noError ? ErrorType.ERR_NONE : ErrorType.ERR_TEMPORARY);
                 }
             }

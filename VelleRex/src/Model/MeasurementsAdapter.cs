@@ -41,9 +41,9 @@ namespace VelleRex.Model
             fireplaceData.Items = new object[1];
             
             // Get protocol
-            ProtocolData protocols = this.protocolAdapter.Adapt(protocol);
+            ProtocolData protocolData = this.protocolAdapter.Adapt(protocol);
             
-            string fuelName = protocols.Fuel;
+            string fuelName = protocolData.Fuel;
             if (null == fuelName)
             {
                 fuelName = protocol.Protocol.Location.Fuel;
@@ -51,14 +51,14 @@ namespace VelleRex.Model
             fireplaceData.Fuel = this.fuelAdapter.Adapt(fuelName);
             if (null != fireplaceData.Fuel && fuelName.ToUpperInvariant() != "TESTGAS" && fuelName.ToUpperInvariant() != "PRÜFGAS")
             {
-                if (false == float.IsNaN(protocols.CO2Max))
+                if (false == float.IsNaN(protocolData.CO2Max))
                 {
-                    fireplaceData.Fuel.CO2Max = protocols.CO2Max;
+                    fireplaceData.Fuel.CO2Max = protocolData.CO2Max;
                     fireplaceData.Fuel.CO2MaxSpecified = true;
                 }
-                if (false == float.IsNaN(protocols.O2Ref))
+                if (false == float.IsNaN(protocolData.O2Ref))
                 {
-                    fireplaceData.Fuel.O2Ref = protocols.O2Ref;
+                    fireplaceData.Fuel.O2Ref = protocolData.O2Ref;
                     fireplaceData.Fuel.O2RefSpecified = true;
                 }
                 App.Logger.Info(string.Format(
@@ -68,20 +68,20 @@ namespace VelleRex.Model
                 ));
 			}
 			
-            BoilerType boilerData = this.boilerAdapter.Adapt(protocols);
+            BoilerType boilerData = this.boilerAdapter.Adapt(protocolData);
 			if (null != boilerData) {
 				fireplaceData.Boiler = boilerData;
                 App.Logger.Info(Localize.GetText(App.GetResourceManager(), "Logger.R.CreatedBoiler"));
 			}
 
-            TesterType testerData = this.testerAdapter.Adapt(protocols);
+            TesterType testerData = this.testerAdapter.Adapt(protocolData);
             if (null != testerData)
             {
                 fireplaceData.Tester = testerData;
                 App.Logger.Info(Localize.GetText(App.GetResourceManager(), "Logger.R.CreatedTester"));
             }
 
-			Object singleResultData = this.AdaptMeasurement(protocols, fireplaceData.Fuel, protocol.Protocol.Type);
+			Object singleResultData = this.AdaptMeasurement(protocolData, fireplaceData.Fuel, protocol.Protocol.Type);
             if (null != singleResultData)
 			{
 				fireplaceData.Items = new Object[1];

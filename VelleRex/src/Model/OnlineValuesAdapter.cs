@@ -46,10 +46,10 @@ namespace VelleRex.Model
             for (int i = 0; i < measurements.Length; i++) {
                 App.Logger.Info(measurements[i].Name + " " + measurements[i].NameZIV + " " + measurements[i].ValueAsString + " " + measurements[i].Unit + " " + measurements[i].Error);
             }
-            ProtocolData protocols = measurementAdapter.Adapt(measurements);
+            ProtocolData protocolData = measurementAdapter.Adapt(measurements);
             App.Logger.Info(Localize.GetText(App.GetResourceManager(), "Logger.O.LoadedProtocol"));
 
-            object singleResultData = AdaptMeasurement(protocols, fireplaceData.Fuel, (int)measurementType);
+            object singleResultData = AdaptMeasurement(protocolData, fireplaceData.Fuel, (int)measurementType);
             if (null != singleResultData)
             {
                 fireplaceData.Items = new Object[1];

@@ -31,10 +31,10 @@ namespace VelleRex.Utils
 
             // Ohne Angabe des XML Schemas wird standardmäßig ein xml file in UTF-16 erstellt. Bevor der neue Standard XML in 
             // UTF-8 festgelegt wird, muss der Check von XML-Dateien entsprechend angepasst werden.
-            var utf8 = Encoding.GetEncoding("iso-8859-1");
+            var latin1 = Encoding.GetEncoding("iso-8859-1");
 
             // Any existing file is overwritten, and the text is written in ISO-8859-1.
-            using (TextWriter writer = new StreamWriter(filePath, false, utf8))
+            using (TextWriter writer = new StreamWriter(filePath, false, latin1))
             {
                 serializer.Serialize(writer, data);
                 writer.Close();
