@@ -135,9 +135,9 @@ namespace VelleRex
 			// InvalidOperationException.
 			backgroundWorker.WorkerReportsProgress = true;
 			backgroundWorker.WorkerSupportsCancellation = true;
-			backgroundWorker.DoWork += backgroundWorker1_DoWork;
-            backgroundWorker.RunWorkerCompleted += backgroundWorker1_RunWorkerCompleted;
-            backgroundWorker.ProgressChanged += backgroundWorker1_ProgressChanged;
+			backgroundWorker.DoWork += backgroundWorker_DoWork;
+            backgroundWorker.RunWorkerCompleted += backgroundWorker_RunWorkerCompleted;
+            backgroundWorker.ProgressChanged += backgroundWorker_ProgressChanged;
 		}
 
 		/// <summary>
@@ -188,7 +188,7 @@ namespace VelleRex
 		/// <summary>
 		/// Background worker: locates and executes the requested command.
 		/// </summary>
-		private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
+		private void backgroundWorker_DoWork(object sender, DoWorkEventArgs e)
 		{
             // Repeated here because culture is per thread and this worker thread did not get the
             // setting made in OnStartup.
@@ -199,9 +199,9 @@ namespace VelleRex
 		}
 
 		/// <summary>
-		/// Handles the ProgressChanged event of the backgroundWorker1 control.
+		/// Handles the ProgressChanged event of the backgroundWorker control.
 		/// </summary>
-        private void backgroundWorker1_ProgressChanged(object sender,
+        private void backgroundWorker_ProgressChanged(object sender,
 			ProgressChangedEventArgs e)
 		{
             // Reports are ignored when the application's main window is not a MainWindow.
@@ -216,9 +216,9 @@ namespace VelleRex
 		}
 
 		/// <summary>
-		/// Handles the RunWorkerCompleted event of the backgroundWorker1 control.
+		/// Handles the RunWorkerCompleted event of the backgroundWorker control.
 		/// </summary>
-		private void backgroundWorker1_RunWorkerCompleted(object sender,
+		private void backgroundWorker_RunWorkerCompleted(object sender,
 			RunWorkerCompletedEventArgs e)
 		{
             MainWindow mainWindow = Application.Current.MainWindow as MainWindow;
