@@ -523,11 +523,11 @@ namespace VelleRex.Model
                     {
                         protocolsCounter++;
 
-                        string location = pinfo.Protocol.Location.strFolder;
-                        string address = pinfo.Protocol.Location.strLocation;
+                        string address = pinfo.Protocol.Location.strFolder;
+                        string location = pinfo.Protocol.Location.strLocation;
                         DateTime dateTime = pinfo.Protocol.EndTime;
                         Tuple<string, string, DateTime, int> key =
-                            new Tuple<string, string, DateTime, int>(location, address, dateTime.Date, pinfo.Protocol.Type);
+                            new Tuple<string, string, DateTime, int>(address, location, dateTime.Date, pinfo.Protocol.Type);
 
                         // no protocol found for this key -> add it to dictionary without checking details
                         if (!considerationDictionary.ContainsKey(key))
