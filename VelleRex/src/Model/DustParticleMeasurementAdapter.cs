@@ -68,37 +68,37 @@ namespace VelleRex.Model
             foreach (var value in values)
             {
                 ChannelData channel = value.Key;
-                MeasValueType temp = adapter.Adapt(value);
-                temp.Average = AvgType.AVG_900;
-                temp.AverageSpecified = true;
+                MeasValueType measValue = adapter.Adapt(value);
+                measValue.Average = AvgType.AVG_900;
+                measValue.AverageSpecified = true;
 
                 if (6 == channel.Id && UnitType.UNIT_MG == channel.Unit) // special case for total mass
                 {
-                    temp.Unit = UnitType.UNIT_MG_M3;
-                    temp.Value = 1000 * temp.Value;
+                    measValue.Unit = UnitType.UNIT_MG_M3;
+                    measValue.Value = 1000 * measValue.Value;
                 }
-                if (6 == channel.Id && ErrorType.ERR_NONE == temp.Error && !float.IsNaN(protocolData.MassUncertainty))
+                if (6 == channel.Id && ErrorType.ERR_NONE == measValue.Error && !float.IsNaN(protocolData.MassUncertainty))
                 {
-                    temp.Uncertainty = Math.Abs(0.01f * protocolData.MassUncertainty * temp.Value);
-                    temp.UncertaintySpecified = true;
-                    if (temp.Value > 0)
+                    measValue.Uncertainty = Math.Abs(0.01f * protocolData.MassUncertainty * measValue.Value);
+                    measValue.UncertaintySpecified = true;
+                    if (measValue.Value > 0)
                     {
-                        temp.EvaluationValue = temp.Value - temp.Uncertainty;
-                        temp.EvaluationValueSpecified = true;
+                        measValue.EvaluationValue = measValue.Value - measValue.Uncertainty;
+                        measValue.EvaluationValueSpecified = true;
                     }
                 }
-                if (0 == channel.Id && ErrorType.ERR_NONE == temp.Error && !float.IsNaN(protocolData.DustCOUncertainty))
+                if (0 == channel.Id && ErrorType.ERR_NONE == measValue.Error && !float.IsNaN(protocolData.DustCOUncertainty))
                 {
-                    temp.Uncertainty = Math.Abs(0.01f * protocolData.DustCOUncertainty * temp.Value);
-                    temp.UncertaintySpecified = true;
-                    if (temp.Value > 0)
+                    measValue.Uncertainty = Math.Abs(0.01f * protocolData.DustCOUncertainty * measValue.Value);
+                    measValue.UncertaintySpecified = true;
+                    if (measValue.Value > 0)
                     {
-                        temp.EvaluationValue = temp.Value - temp.Uncertainty;
-                        temp.EvaluationValueSpecified = true;
+                        measValue.EvaluationValue = measValue.Value - measValue.Uncertainty;
+                        measValue.EvaluationValueSpecified = true;
                     }
                 }
                 types.Add((ItemsChoiceType1)channel.Id);
-                objects.Add(temp);
+                objects.Add(measValue);
             }
 
             // load range
