@@ -118,8 +118,7 @@ namespace VelleRex
         /// </summary>
         private static void SetScaleFactor()
         {
-            ColorScheme cs = ColorScheme.Instance;
-            cs.ScaleFactor = TextRenderer.MeasureText("MJX", SystemInformation.MenuFont).Width / 23.5f;
+            ColorScheme.Instance.ScaleFactor = TextRenderer.MeasureText("MJX", SystemInformation.MenuFont).Width / 23.5f;
         }
 
 		/// <summary>
@@ -253,10 +252,9 @@ namespace VelleRex
 						t == typeof(InvalidOperationException)
 						)
 					{						
-						string message = e.Error.Message;
                         // Only the exception message is shown, under a localized caption; the
                         // application still shuts down afterwards.
-                        MessageBox.Show(message, localizeHelper.localize["Header.Exception.Text"], MessageBoxButton.OK, MessageBoxImage.Hand);
+                        MessageBox.Show(e.Error.Message, localizeHelper.localize["Header.Exception.Text"], MessageBoxButton.OK, MessageBoxImage.Hand);
 					}
 					else
 					{

@@ -249,8 +249,7 @@ namespace VelleRex.Model
         App.UpdateProgress(20, Localize.GetText(App.GetResourceManager(), "Progress.ReadingInformation"));
         result.Instrument = this.instrument.GetInformation();
         App.UpdateProgress(30, Localize.GetText(App.GetResourceManager(), "Progress.ReadingOnlineValues"));
-        FireplaceType fireplace = this.instrument.ReadOnlineValues();
-        result.Fireplace = fireplace;
+        result.Fireplace = this.instrument.ReadOnlineValues();
 
         result.TransmissionState = TransmissionStateType.STATE_OK;
         result.ErrorText = string.Empty;
