@@ -46,16 +46,16 @@ namespace VelleRexConfiguration.TabItems
         /// </summary>
         public void UpdateProtocolData()
         {
-            string localConfigFilePath =
+            string tempFolder =
                 Path.GetTempPath() ?? AppDomain.CurrentDomain.BaseDirectory;
             string newLogFile = Path.Combine(
-                localConfigFilePath,
+                tempFolder,
                 this.localize["Logger.DisplayFileName"]
                     + DateTime.Now.ToString(
                         "yyyy_MM_dd_HH_mm_ss",
                         CultureInfo.CurrentCulture) + ".txt");
             FileAppender fileAppender = (FileAppender)((Hierarchy)App.Logger.Logger.Repository).Root.Appenders[0];
-            string path = Path.Combine(localConfigFilePath, fileAppender.File);
+            string path = Path.Combine(tempFolder, fileAppender.File);
             if (File.Exists(path))
             {
                 this.LogFileLabel = this.localize["Label.Logger"];
@@ -133,9 +133,9 @@ namespace VelleRexConfiguration.TabItems
         /// </summary>
         private void OpenLogFile()
         {
-            string localConfigFilePath =
+            string tempFolder =
                 Path.GetTempPath() ?? AppDomain.CurrentDomain.BaseDirectory;
-            string path = Path.Combine(localConfigFilePath, "ObberaVelleRex.txt");
+            string path = Path.Combine(tempFolder, "ObberaVelleRex.txt");
             try
             {
                 File.Copy(path, this.LogFile, true);
