@@ -19,7 +19,7 @@ namespace VelleRexConfiguration.TabItems
         {
             if (this.DataContext is ProgramUpdate)
             {
-                (this.DataContext as ProgramUpdate).OnLicenseCancelClicked();
+                (this.DataContext as ProgramUpdate).OnDownloadCancelClicked();
             }
         }
     }

@@ -229,9 +229,9 @@ namespace VelleRexConfiguration.TabItems
         }
 
         /// <summary>
-        /// Canceling license operation.
+        /// Cancels the download: closes the download view.
         /// </summary>
-        public void OnLicenseCancelClicked()
+        public void OnDownloadCancelClicked()
         {
             this.view.Close();
         }
